@@ -1,0 +1,488 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Runs one timed round: the countdown, ball spawning and pooling, scoring, streaks and multiplier
+/// power-ups, and finally the end popup.
+/// </summary>
+public class TinyGoalieManager : MonoBehaviour {
+	
+	public RectTransform MyCanvas;
+	public RectTransform MyJoyStick;
+	
+	public LevelItem[] cities_MN;
+	public LevelItem[] cities_RM;
+	
+	public static TinyGoalieManager Instance;
+	
+	public GameObject Ball;
+	public GameObject BallPool;
+	public GameObject PowerUp;
+	public GameObject PowerUpPool;
+	public GameObject PlayerPool;
+	public GameObject Player;
+	public GameObject GamePanel;
+	public GameObject Goalie;
+	public GameObject Goal;
+	
+	public List<Sprite> PowerUpList = new List<Sprite>();
+	public List<Sprite> GoalieList = new List<Sprite>();
+	public List<Sprite> SidePlayerList = new List<Sprite>();
+	public List<Sprite> BallList = new List<Sprite>();
+	public List<Sprite> PlayerUpList = new List<Sprite>();
+	public List<Sprite> BallMovingList = new List<Sprite>();
+	
+	public List<GameObject> PoolList = new List<GameObject>();
+	
+	public bool Game = true;
+	
+	public int Difficulty;
+	public int Multiplication = 1;
+	
+	public float MultiplierBarRatio;
+	
+	public Vector3 Position;
+	
+	public Image Bar;
+	
+	public Text Score_Text;
+	public Text Timer_Text;
+	public Text MultiplicationText;
+	
+	public Text tetst;
+	
+	private float tinygoalieSeconds;
+	private float tinygoalieMilliSeconds;
+	
+	public int Score;
+	
+	public int streak;
+	public int topstreak;
+
+	void Awake()
+	{
+		// This runs in Awake so the sprites are handed to the other components before their Start
+		// reads them.
+		IdentifingDifficulty();
+	}
+
+	// Use this for initialization
+	void Start () {
+		
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		// Instance is set only in Start, so other scripts must not use it in their own Awake.
+		Instance = this;
+		
+		init ();
+	}
+	
+	public void Reload ()
+	{
+		init();
+	}
+	
+	
+	
+	public void init()
+	{
+		Time.timeScale = 1;
+		Game = true;
+		
+		// The round starts at 15 seconds; the Awake bonus is overwritten here.
+		tinygoalieSeconds = 15f;
+		// Hundredths of a second, counted down by StartMilliseconds.
+		tinygoalieMilliSeconds = 100f;
+		
+		Position = new Vector3(10f,0f,0f);		
+			
+		StartCoroutine("AddingBalls");
+		
+		UpdatingBar ();
+		
+		StartCoroutine("StartMilliseconds");
+	}
+	
+	void IdentifingDifficulty()
+	{
+		// NEW ONE  To DiplayCorresponding sprites
+		if (RTS_GameManager.instance.teamID == 1)
+		{
+			for (int i = 0;i < cities_RM.Length;i++)
+			{
+				// City IDs are 1-based, while the array is 0-based. Both teams read cities_RM.
+				if (i == RTS_GameManager.instance.GetSelectedCityID()-1)
+				{
+					Difficulty = cities_RM[i].Difficulty;
+				}
+			}
+			
+			DisplayingSprites(false);
+		}
+		
+		else if (RTS_GameManager.instance.teamID == 2)
+		{
+			for (int i = 0;i < cities_RM.Length;i++)
+			{
+				if (i == RTS_GameManager.instance.GetSelectedCityID()-1)
+				{
+					Difficulty = cities_RM[i].Difficulty;
+				}
+			}
+			
+			DisplayingSprites(true);
+		}
+		
+		// NEW ONE  To Increase difficulty according to City ID
+		
+		tinygoalieSeconds += (Difficulty*2);
+	}
+	
+	
+	void DisplayingSprites(bool t)
+	{
+		// Difficulty 1 maps to sprite index 0. On one team, indices 6 and 7 become 7 and 9; on the
+		// other, 7 becomes 8. All sprite lists must be long enough for those indices.
+		int to = Difficulty-1;
+		
+		
+		if (t)
+		{
+			if (to == 7)
+			{
+				to = 9;
+			}
+			if (to == 6)
+			{
+				to = 7;
+			}
+			
+			
+			Ball.GetComponent<BallScript>().WithShadow = BallMovingList[to];
+			Ball.GetComponent<BallScript>().NoShadow = BallList[to];
+			
+			Player.GetComponent<ShoterScript>().Sideway = SidePlayerList[to];
+			Player.GetComponent<ShoterScript>().FrontWay = PlayerUpList[to];
+			
+			
+			Goalie.GetComponent<PlayerControl>().DisplayS = GoalieList[to];
+			
+			PowerUp.GetComponent<PowerUpScript>().DisplayS = PowerUpList[to];
+		}
+		
+		else
+		{
+			
+			
+			if (to == 6)
+			{
+				to = 6;
+			}
+			
+			if (to == 7)
+			{
+				to = 8;
+			}
+			
+			Ball.GetComponent<BallScript>().WithShadow = BallMovingList[to];
+			Ball.GetComponent<BallScript>().NoShadow = BallList[to];
+			
+			Player.GetComponent<ShoterScript>().Sideway = SidePlayerList[to];
+			Player.GetComponent<ShoterScript>().FrontWay = PlayerUpList[to];
+			
+			
+			Goalie.GetComponent<PlayerControl>().DisplayS = GoalieList[to];
+			
+			PowerUp.GetComponent<PowerUpScript>().DisplayS = PowerUpList[to];
+		}
+		
+	}
+
+
+	public void AddScore(int s)
+	{
+		// The score never goes below zero; a deduction larger than the current score sets it to 0.
+		if (Score+s >= 0)
+		{
+			Score += s;
+		}
+		else
+		{
+			Score = 0;
+		}
+		
+		Score_Text.text = Score+string.Empty;
+		
+		if (s > 0)
+		{
+			Goal.GetComponent<GoalScript>().StartChanging();
+		}
+		
+		else if (s < 0)
+		{
+			
+		}
+	}
+	
+	
+	/// <summary>
+	/// Each call takes one second off and restarts the hundredths countdown; the round ends when
+	/// both reach zero.
+	/// </summary>
+	IEnumerator StartSeconds()
+	{
+		if (tinygoalieSeconds != 0)
+		{
+			StopCoroutine("StartMilliseconds");
+			StartCoroutine("StartMilliseconds");
+		}
+		
+		tinygoalieSeconds -= 1;
+		
+		yield return new WaitForSeconds(1);
+		
+		if (tinygoalieSeconds <= 0 && tinygoalieMilliSeconds <= 0)
+		{
+			Game = false;
+			StopAllCoroutines();
+			Timer_Text.text = "0:0";
+	
+		}
+		
+	}
+	
+	IEnumerator StartMilliseconds()
+	{
+		tinygoalieMilliSeconds -= 1f;
+	
+		yield return new WaitForSeconds(0.01f);
+		// At zero hundredths, a second ticks over; otherwise the label updates and the loop goes
+		// on every 0.01 s.
+		if (tinygoalieMilliSeconds == 0)
+		{
+			tinygoalieMilliSeconds = 100f;
+			StartCoroutine("StartSeconds");
+		}
+		else
+		{
+			Timer_Text.text = ""+tinygoalieSeconds + ":"+tinygoalieMilliSeconds;
+			StartCoroutine("StartMilliseconds");
+		}
+		
+		if (tinygoalieSeconds <= 0 && tinygoalieMilliSeconds <= 0)
+		{
+			Game = false;
+			Timer_Text.text = "0:0";
+		}	
+	}
+	
+	
+	IEnumerator AddingBalls()
+	{
+		int once = 0;
+		
+		
+		while (Game)
+		{
+			
+			GameObject BT;
+			
+			//Creates New Ball if there is no Pool
+			if (PoolList.Count == 0)
+			{				
+				BT = Instantiate(Ball) as GameObject;
+				
+				BT.transform.SetParent(GamePanel.transform);
+				BT.transform.localPosition = Position;
+			}
+			
+			//Uses a Ball from the pool
+			else
+			{
+				int times=0;
+				
+				Transform BTT = PoolList[0].transform;
+				PoolList.RemoveAt(0);
+				
+				
+				if (BTT != null)
+				{	
+					BTT.transform.localPosition = Position;
+					BTT.GetComponent<BallScript>().Reset ();
+				}
+				
+				BT = BTT.gameObject;				
+			}
+			
+			//Give the ball a time for score
+			
+			float negativewiat = (float)streak/(float)(16 - RTS_GameManager.instance.GetSelectedCityID());
+			if (streak >= 16 - RTS_GameManager.instance.GetSelectedCityID())
+			{
+				negativewiat = 1;
+			}
+			
+			float WaitTimetop = Difficulty/16f + (1f-negativewiat)*Difficulty/16f; 
+			float WaitTimebot = Difficulty/16f;
+			
+			
+			float negativewiatbot = (float)streak/(float)(16 - RTS_GameManager.instance.GetSelectedCityID());
+			if (streak >= 32 - RTS_GameManager.instance.GetSelectedCityID())
+			{
+				negativewiatbot = 1;
+			}
+			negativewiatbot--;
+			
+			if(negativewiatbot > 0)
+			{
+				WaitTimebot = Difficulty/32f + (1f-negativewiatbot)*Difficulty/32f;
+			}
+			
+
+			WaitTimetop = Random.Range (WaitTimebot,WaitTimetop);
+			
+			if (BT != null)
+			{
+				BT.GetComponent<BallScript>().timeScoreAdding = WaitTimetop + (9f-Difficulty)/8f - negativewiat*((Difficulty/10f)-(Difficulty/16f));
+			}
+			
+			float thetime = WaitTimetop + (9f-Difficulty)/8f - negativewiat*((Difficulty/10f)-(Difficulty/16f));
+			
+			// Gaps under 0.5 s are stretched to 0.75 s every other time, so short gaps never come
+			// twice in a row.
+			if (thetime < 0.5f)
+			{
+				if (once == 0)
+				{
+					thetime = 0.75f;
+					once++;
+				}
+				else
+				{
+					once = 0;
+				}
+			}
+			
+			yield return new WaitForSeconds(thetime);
+			
+			tetst.text = "Creating";
+			
+		}
+		
+		tetst.text = "End Creating";
+		
+		int timertest = 0;
+		
+		// After the round, waits up to about 2 s for live balls to clear, then opens the end
+		// popup.
+		while (GamePanel.transform.FindChild("Ball(Clone)") && timertest < 10)
+		{		
+			yield return new WaitForSeconds(0.2f);
+			
+			tetst.text = "Looping "+timertest;
+			
+			timertest++;
+		}		
+		
+		int ty = 0;
+		
+		if (GamePanel.transform.FindChild("Ball(Clone)"))
+		{
+			ty++;
+		}
+		
+		if (ty != 0)
+		{	
+			yield return new WaitForSeconds(1);
+		}
+		
+		tetst.text = "Finished. Number of Ball(Clone) = "+ty;
+		
+		CommonUI.instance.OpenEndPopup(Score);
+		
+		StopAllCoroutines();
+	}
+	
+	public void StreakTest()
+	{
+		if (streak == 0)
+		{
+			topstreak = 0;
+		}
+		
+		// A streak bonus of streak*5 is given every fourth catch; e.g. the 8th catch adds 40.
+		if (streak%4 == 0)
+		{
+			AddScore(streak*5);
+			
+			Goalie.GetComponent<PlayerControl>().StartingDisplayStreak();
+		}
+	}
+	
+	public void UpdatingBar()
+	{
+		// When the bar is full, it resets and a power-up spawns at the goalie's x. A pooled one is
+		// reused before a new one is made.
+		if (MultiplierBarRatio >= 1)
+		{
+			MultiplierBarRatio = 0;
+			
+			Vector3 po = new Vector3(Goalie.transform.localPosition.x,Random.Range(-2.5f,2.5f),0.1f);
+			if (PowerUpPool.transform.childCount == 0)
+			{			
+				
+				GameObject SC = Instantiate(PowerUp) as GameObject;
+				
+				SC.transform.parent = Instance.GamePanel.transform;
+				
+				SC.transform.localPosition = po;
+				
+				SC.GetComponent<PowerUpScript>().pool = PowerUpPool;
+				SC.GetComponent<PowerUpScript>().GamePanel = GamePanel;
+				
+				SC.GetComponent<PowerUpScript>().reset ();
+				
+				
+				
+			}
+			
+			else
+			{
+				Transform p =  PowerUpPool.transform.FindChild("PowerUp(Clone)");
+				
+				
+				
+				p.gameObject.SetActive(true);
+				
+				p.transform.parent = Instance.GamePanel.transform;
+				
+				p.transform.localPosition = po;
+				
+				
+				
+				p.GetComponent<PowerUpScript>().reset ();
+			}
+		}
+		
+		MultiplicationText.text = "X"+Multiplication;
+		StartCoroutine("BarLerp");
+	}
+	
+	IEnumerator BarLerp ()
+	{
+		
+			// The bar snaps down when the ratio has dropped, otherwise it fills by 0.01 every 0.1
+			// s.
+			if (Bar.fillAmount > MultiplierBarRatio)
+			{
+ 	    		Bar.fillAmount = MultiplierBarRatio;
+			}
+		
+			while (Bar.fillAmount <= MultiplierBarRatio)
+			{
+ 	    		Bar.fillAmount += 0.01f;
+				yield return new WaitForSeconds(0.1f);	
+			}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Added to each armed ball: once the ball has flown flightTime seconds and is still in the field,
+/// the shot ends (next ball armed, this one removed, camera reset).
+/// </summary>
+public class AngryFan_PlayerController : MonoBehaviour
+{
+    public float flightTime = 4f;
+
+    private BallController ballController;
+    private float flyingTime;
+    private bool shotEnded;
+
+    void Start()
+    {
+        ballController = GetComponent<BallController>();
+    }
+
+    void Update()
+    {
+        if (shotEnded || ballController == null || ballController.state != State.BallFlying)
+        {
+            return;
+        }
+        flyingTime += Time.deltaTime;
+        // Once every target is down the end popup has taken over; there is no shot left to end.
+        if (flyingTime >= flightTime && AngryFan_Controller.instance.numberOfTargets > 0)
+        {
+            shotEnded = true;
+            AngryFan_Controller.instance.RemoveBallIcon();
+            Resetter.instance.StartDestroying();
+        }
+    }
+}

@@ -1,0 +1,163 @@
+// Stand-in for the ArabicSupport plug-in, written from its callers: shapes Arabic text into
+// presentation forms and reverses it into visual order for a left-to-right text renderer.
+using System.Collections.Generic;
+using System.Text;
+
+namespace ArabicSupport
+{
+	public class ArabicFixer
+	{
+		// Letter, then its isolated, final[, initial, medial] forms. Two forms: joins only to the
+		// letter before it; one form: joins to nothing.
+		static readonly string[] FormTable =
+		{
+			"\u0621\uFE80", "\u0622\uFE81\uFE82", "\u0623\uFE83\uFE84", "\u0624\uFE85\uFE86",
+			"\u0625\uFE87\uFE88", "\u0626\uFE89\uFE8A\uFE8B\uFE8C", "\u0627\uFE8D\uFE8E",
+			"\u0628\uFE8F\uFE90\uFE91\uFE92", "\u0629\uFE93\uFE94", "\u062A\uFE95\uFE96\uFE97\uFE98",
+			"\u062B\uFE99\uFE9A\uFE9B\uFE9C", "\u062C\uFE9D\uFE9E\uFE9F\uFEA0", "\u062D\uFEA1\uFEA2\uFEA3\uFEA4",
+			"\u062E\uFEA5\uFEA6\uFEA7\uFEA8", "\u062F\uFEA9\uFEAA", "\u0630\uFEAB\uFEAC", "\u0631\uFEAD\uFEAE",
+			"\u0632\uFEAF\uFEB0", "\u0633\uFEB1\uFEB2\uFEB3\uFEB4", "\u0634\uFEB5\uFEB6\uFEB7\uFEB8",
+			"\u0635\uFEB9\uFEBA\uFEBB\uFEBC", "\u0636\uFEBD\uFEBE\uFEBF\uFEC0", "\u0637\uFEC1\uFEC2\uFEC3\uFEC4",
+			"\u0638\uFEC5\uFEC6\uFEC7\uFEC8", "\u0639\uFEC9\uFECA\uFECB\uFECC", "\u063A\uFECD\uFECE\uFECF\uFED0",
+			"\u0641\uFED1\uFED2\uFED3\uFED4", "\u0642\uFED5\uFED6\uFED7\uFED8", "\u0643\uFED9\uFEDA\uFEDB\uFEDC",
+			"\u0644\uFEDD\uFEDE\uFEDF\uFEE0", "\u0645\uFEE1\uFEE2\uFEE3\uFEE4", "\u0646\uFEE5\uFEE6\uFEE7\uFEE8",
+			"\u0647\uFEE9\uFEEA\uFEEB\uFEEC", "\u0648\uFEED\uFEEE", "\u0649\uFEEF\uFEF0", "\u064A\uFEF1\uFEF2\uFEF3\uFEF4",
+			// Persian: peh, tcheh, jeh, keheh, gaf, farsi yeh (Presentation Forms-A).
+			"\u067E\uFB56\uFB57\uFB58\uFB59", "\u0686\uFB7A\uFB7B\uFB7C\uFB7D", "\u0698\uFB8A\uFB8B",
+			"\u06A9\uFB8E\uFB8F\uFB90\uFB91", "\u06AF\uFB92\uFB93\uFB94\uFB95", "\u06CC\uFBFC\uFBFD\uFBFE\uFBFF",
+		};
+		static readonly Dictionary<char, string> Forms = new Dictionary<char, string>();
+		// Alef variant -> isolated lam-alef ligature (the final form is the next code point).
+		static readonly Dictionary<char, char> LamAlef = new Dictionary<char, char>
+		{
+			{ '\u0622', '\uFEF5' }, { '\u0623', '\uFEF7' }, { '\u0625', '\uFEF9' }, { '\u0627', '\uFEFB' },
+		};
+		const string Mirrored = "()[]{}<>\u00AB\u00BB";
+		const char Tatweel = '\u0640';
+
+		static ArabicFixer()
+		{
+			foreach (string f in FormTable) Forms[f[0]] = f.Substring(1);
+		}
+
+		public static string Fix(string str, bool showTashkeel, bool useHinduNumbers)
+		{
+			if (string.IsNullOrEmpty(str)) return str;
+			bool arabic = false;
+			foreach (char c in str) arabic |= IsArabicLetter(c);
+			if (!arabic) return str;
+			string[] lines = str.Split('\n');
+			for (int i = 0; i < lines.Length; i++)
+			{
+				string line = lines[i];
+				bool cr = line.EndsWith("\r");
+				if (cr) line = line.Substring(0, line.Length - 1);
+				lines[i] = FixLine(line, showTashkeel, useHinduNumbers) + (cr ? "\r" : "");
+			}
+			return string.Join("\n", lines);
+		}
+
+		static string FixLine(string line, bool showTashkeel, bool useHinduNumbers)
+		{
+			var chars = new List<char>();
+			foreach (char c in line) if (showTashkeel || !IsMark(c)) chars.Add(c);
+
+			// Shape, in logical order, into units: one base character plus the marks that follow it.
+			var units = new List<string>();
+			int swallowed = -1;
+			for (int i = 0; i < chars.Count; i++)
+			{
+				char c = chars[i];
+				if (i == swallowed) continue;
+				if (IsMark(c) || char.IsLowSurrogate(c))
+				{
+					if (units.Count > 0) units[units.Count - 1] += c;
+					else units.Add(c.ToString());
+					continue;
+				}
+				int p = Neighbour(chars, i, -1), n = Neighbour(chars, i, 1);
+				bool joinsPrev = p >= 0 && JoinsNext(chars[p]) && JoinsPrev(c);
+				char ligature;
+				if (c == '\u0644' && n >= 0 && LamAlef.TryGetValue(chars[n], out ligature))
+				{
+					units.Add(((char)(ligature + (joinsPrev ? 1 : 0))).ToString());
+					swallowed = n;
+					continue;
+				}
+				bool joinsNext = n >= 0 && JoinsNext(c) && JoinsPrev(chars[n]);
+				if (Forms.ContainsKey(c)) c = Forms[c][joinsPrev ? (joinsNext ? 3 : 1) : (joinsNext ? 2 : 0)];
+				else if (useHinduNumbers && c >= '0' && c <= '9') c = (char)('\u0660' + (c - '0'));
+				units.Add(c.ToString());
+			}
+
+			// Units in a left-to-right run: Latin letters, digits, and neutrals lying between two of them.
+			var ltr = new bool[units.Count];
+			for (int i = 0; i < units.Count; i++) ltr[i] = Kind(units[i]) == 'L';
+			for (int i = 0; i < units.Count; i++)
+			{
+				if (Kind(units[i]) != 'N') continue;
+				int a = i - 1, b = i + 1;
+				while (a >= 0 && Kind(units[a]) == 'N') a--;
+				while (b < units.Count && Kind(units[b]) == 'N') b++;
+				ltr[i] = a >= 0 && b < units.Count && ltr[a] && ltr[b];
+			}
+
+			// Visual order: reverse everything, but keep each left-to-right run in its own order.
+			var sb = new StringBuilder(line.Length);
+			for (int i = units.Count - 1; i >= 0; )
+			{
+				if (!ltr[i]) { sb.Append(Mirror(units[i])); i--; continue; }
+				int j = i;
+				while (j > 0 && ltr[j - 1]) j--;
+				for (int k = j; k <= i; k++) sb.Append(units[k]);
+				i = j - 1;
+			}
+			return sb.ToString();
+		}
+
+		// Nearest non-mark character before (step -1) or after (step 1) index i, or -1.
+		static int Neighbour(List<char> chars, int i, int step)
+		{
+			for (i += step; i >= 0 && i < chars.Count; i += step)
+				if (!IsMark(chars[i])) return i;
+			return -1;
+		}
+
+		static bool JoinsPrev(char c)
+		{
+			return c == Tatweel || Forms.ContainsKey(c) && Forms[c].Length > 1;
+		}
+
+		static bool JoinsNext(char c)
+		{
+			return c == Tatweel || Forms.ContainsKey(c) && Forms[c].Length > 2;
+		}
+
+		// Harakat and other Arabic combining marks.
+		static bool IsMark(char c)
+		{
+			return c >= '\u064B' && c <= '\u065F' || c == '\u0670' || c >= '\u0610' && c <= '\u061A'
+				|| c >= '\u06D6' && c <= '\u06DC' || c >= '\u06DF' && c <= '\u06E4' || c == '\u06E7' || c == '\u06E8'
+				|| c >= '\u06EA' && c <= '\u06ED';
+		}
+
+		static bool IsArabicLetter(char c)
+		{
+			return char.IsLetter(c) && (c >= '\u0600' && c <= '\u06FF' || c >= '\u0750' && c <= '\u077F'
+				|| c >= '\uFB50' && c <= '\uFDFF' || c >= '\uFE70' && c <= '\uFEFF');
+		}
+
+		// 'R' for Arabic letters (tatweel included), 'L' for other letters and all digits, 'N' otherwise.
+		static char Kind(string unit)
+		{
+			if (IsArabicLetter(unit[0])) return 'R';
+			return char.IsLetterOrDigit(unit, 0) ? 'L' : 'N';
+		}
+
+		static string Mirror(string unit)
+		{
+			int m = Mirrored.IndexOf(unit[0]);
+			return m < 0 ? unit : Mirrored[m ^ 1] + unit.Substring(1);
+		}
+	}
+}

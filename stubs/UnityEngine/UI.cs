@@ -1,0 +1,91 @@
+// Stand-in for Unity's UI package (UnityEngine.UI) and UnityEngine.Events: texts, images, buttons
+// and the grid layout hold their values; nothing is drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	[Serializable]
+	public class UnityEvent
+	{
+		List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke()
+		{
+			foreach (UnityAction call in listeners.ToArray())
+			{
+				try { call(); }
+				catch (Exception e) { Engine.LogException(e); }
+			}
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public class Font : Object { }
+}
+
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color = Color.white;
+		public Material material;
+		public bool raycastTarget = true;
+		public RectTransform rectTransform { get { return transform as RectTransform; } }
+	}
+
+	public class Text : Graphic
+	{
+		public string text = "";
+		public int fontSize = 14;
+		public TextAnchor alignment;
+		public Font font;
+		public FontStyle fontStyle;
+	}
+
+	public class Image : Graphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+		public Sprite sprite;
+		public Type type;
+		public float fillAmount = 1;
+		public bool preserveAspect;
+	}
+
+	public class RawImage : Graphic { public Texture texture; }
+
+	public class Selectable : Behaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable
+	{
+		[Serializable]
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+	}
+
+	public class LayoutGroup : Behaviour { }
+
+	public class GridLayoutGroup : LayoutGroup
+	{
+		public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
+		public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
+		public enum Axis { Horizontal, Vertical }
+		public Constraint constraint;
+		public int constraintCount = 2;
+		public Vector2 cellSize = new Vector2(100, 100), spacing;
+		public Corner startCorner;
+		public Axis startAxis;
+	}
+}

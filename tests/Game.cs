@@ -1,0 +1,46 @@
+// Each test's game: a fresh engine and persistent folder, started through the example's host.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Game : IDisposable
+{
+	public readonly Host host;
+	public readonly List<string> output = new List<string>();
+	public readonly string folder = Path.Combine(Path.GetTempPath(), "rts-test-" + Guid.NewGuid().ToString("N"));
+
+	public Game(string data = Host.NewPlayer)
+	{
+		host = new Host(output.Add);
+		host.Start(folder, data);
+	}
+
+	public void Run(params string[] lines) { foreach (string line in lines) host.Run(line); }
+
+	public GameObject Find(string path) { return Host.Find(path); }
+
+	/// <summary>One value from the persistent copy of the database.</summary>
+	public long Query(string sql, params object[] values)
+	{
+		using (SqliteConnection c = new SqliteConnection("Data Source=" + Path.Combine(folder, "roadtothestars.db") + ";Pooling=false"))
+		{
+			c.Open();
+			SqliteCommand cmd = c.CreateCommand();
+			cmd.CommandText = sql;
+			for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("$" + (i + 1), values[i]);
+			return (long)cmd.ExecuteScalar();
+		}
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(host.errors);
+		try { Directory.Delete(folder, true); } catch (IOException) { }
+	}
+}

@@ -25,6 +25,14 @@ public class Game : IDisposable
 
 	public GameObject Find(string path) { return Host.Find(path); }
 
+	/// <summary>Taps city N (1-8, the player's team route) on the map and waits for its level.</summary>
+	public void Enter(int city)
+	{
+		RTS_GameManager.instance.AssignValues(city, "City " + city);
+		Application.LoadLevel("Tournament_" + RTS_GameManager.instance.tournamentID);
+		Run("wait 0.1");
+	}
+
 	/// <summary>One value from the persistent copy of the database.</summary>
 	public long Query(string sql, params object[] values)
 	{

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,10 @@ public class Game : IDisposable
 
 	public Game(string data = Host.NewPlayer)
 	{
+		// The game's statics start as in a new process.
+		foreach (Type type in typeof(RTS_GameManager).Assembly.GetTypes())
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		host = new Host(output.Add);
 		host.Start(folder, data);
 	}
@@ -25,12 +30,16 @@ public class Game : IDisposable
 
 	public GameObject Find(string path) { return Host.Find(path); }
 
-	/// <summary>Taps city N (1-8, the player's team route) on the map and waits for its level.</summary>
+	/// <summary>The map's city N (1-8) on the player's team route.</summary>
+	public static string City(int city)
+	{
+		return "CitiesMap/MapPanel/" + (city <= 6 ? "Map" : "Team" + RTS_GameManager.instance.teamID + "Map") + "/City" + city;
+	}
+
+	/// <summary>Taps city N on the map and waits for its level.</summary>
 	public void Enter(int city)
 	{
-		RTS_GameManager.instance.AssignValues(city, "City " + city);
-		Application.LoadLevel("Tournament_" + RTS_GameManager.instance.tournamentID);
-		Run("wait 0.1");
+		Run("wait 0.2", "click " + City(city), "wait 2.1");
 	}
 
 	/// <summary>One value from the persistent copy of the database.</summary>
@@ -48,7 +57,7 @@ public class Game : IDisposable
 
 	public void Dispose()
 	{
-		Assert.Empty(host.errors);
+		Assert.True(host.errors.Count == 0, string.Join("\n", host.errors));
 		try { Directory.Delete(folder, true); } catch (IOException) { }
 	}
 }

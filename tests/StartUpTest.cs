@@ -23,3 +23,25 @@ public class StartUpTest
 		}
 	}
 }
+
+public class MyQueriesTest
+{
+	[Fact]
+	public void CitiesComeInIndexOrderAndScoresAreKeptPerTournamentAndCity()
+	{
+		using (Game game = new Game())
+		{
+			Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, MyQueries.instance.GetCities(2).ConvertAll(c => c.cityIndex));
+			Assert.Equal(MyQueries.instance.GetCities(1)[5].cityName, MyQueries.instance.GetCities(2)[5].cityName);
+			Assert.NotEqual(MyQueries.instance.GetCities(1)[6].cityName, MyQueries.instance.GetCities(2)[6].cityName);
+			MyQueries.instance.UpdateHighScore(4, 3, 250);
+			Assert.Equal(250, MyQueries.instance.GetHighScore(4, 3));
+			Assert.Equal(0, MyQueries.instance.GetHighScore(5, 3));
+			Assert.Equal(0, MyQueries.instance.GetHighScore(4, 2));
+			Assert.Equal(250, MyQueries.instance.GetMatchesByTournamentID(4)[2].highScore);
+			MyQueries.instance.UpdateTotalTournamentScore(6, 900);
+			Assert.Equal(900, MyQueries.instance.GetTournaments()[5].tournamentTotalScore);
+			Assert.Equal(0, MyQueries.instance.GetTournaments()[4].tournamentTotalScore);
+		}
+	}
+}

@@ -40,6 +40,7 @@ namespace UnityEngine
 		/// <summary>A fresh engine: empty scene, time at 0, no input, PlayerPrefs reread.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject root in roots.ToList()) DestroyNow(root);
 			roots.Clear();
 			coroutines.Clear();
 			destroys.Clear();

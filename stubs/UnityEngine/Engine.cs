@@ -553,7 +553,7 @@ namespace UnityEngine
 				foreach (object o in a) b.Add(CopyValue(o, map));
 				return b;
 			}
-			if (type.IsValueType || !type.IsSerializable && !type.IsDefined(typeof(SerializableAttribute), false)) return value;
+			if (type.IsValueType || !type.IsDefined(typeof(SerializableAttribute), false)) return value;
 			object copy = Activator.CreateInstance(type, true);
 			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

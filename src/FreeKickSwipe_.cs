@@ -53,7 +53,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			startPos = Camera.main.ScreenToWorldPoint(startPos);
 			StartCoroutine("UpdatePosition");
 			StartCoroutine("TimeEstableshed");
-			// The curve direction is sampled only on the first press while once stays false.
+			// The curve direction is sampled once a kick; ReturnBall sets once again.
 			if (once) {
 				StartCoroutine("ChecktheCurve");
 				once = false;
@@ -270,6 +270,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		if (FreeKick_Controller.instance.gameCounter > 4)
 		{
             CommonUI.instance.OpenEndPopup(int.Parse(CommonUI.instance.score_txt.text));
+			FreeKick_Controller.instance.StopCoroutine("StartMilliseconds");
 			Destroy (GameObject.Find ("Football(Clone)"));
 		} else {
 			Destroy(GameObject.Find("Football(Clone)"));
@@ -286,6 +287,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		rigidbody.angularVelocity = Vector3.zero;
 		transform.localPosition = footballPos;
 		canShoot = true;
+		once = true;
 		FreeKick_Controller.instance.goals.SetActive (true);
 	}
 

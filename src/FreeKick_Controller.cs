@@ -187,9 +187,7 @@ public class FreeKick_Controller : MonoBehaviour {
 			{
 				for (int i = 0; i < 8; i++) { 
 				if (i == RTS_GameManager.instance.GetSelectedCityID () - 1) {
-							// matches is read here by currentCity, but by selected city ID minus
-							// one everywhere else.
-							if (matches [currentCity].defenders % 2 != 0) {
+							if (matches [RTS_GameManager.instance.GetSelectedCityID () - 1].defenders % 2 != 0) {
 								for (int q = 0; q < matches [RTS_GameManager.instance.GetSelectedCityID () - 1].defenders; q++) {			
 									GameObject Enemy = Instantiate (player, new Vector3 (min + 4 + q * offset, 1.13f, (goalPos.transform.position.z + footballClone.transform.position.z) / 2), Quaternion.identity) as GameObject;
 								
@@ -232,10 +230,7 @@ public class FreeKick_Controller : MonoBehaviour {
 			player.GetComponent<SpriteRenderer>().sprite = level71;
 		} else if (RTS_GameManager.instance.teamID == 2 && RTS_GameManager.instance.GetSelectedCityID() == 7) {
 			player.GetComponent<SpriteRenderer>().sprite = level72;
-		}
-		
-		// City 8 is checked separately, so a city 7 sprite is replaced by the else branch below.
-		if (RTS_GameManager.instance.teamID == 1 && RTS_GameManager.instance.GetSelectedCityID() == 8) {
+		} else if (RTS_GameManager.instance.teamID == 1 && RTS_GameManager.instance.GetSelectedCityID() == 8) {
 			player.GetComponent<SpriteRenderer>().sprite = level81;
 		} else if (RTS_GameManager.instance.teamID == 2 && RTS_GameManager.instance.GetSelectedCityID() == 8) {
 			player.GetComponent<SpriteRenderer>().sprite = level82;

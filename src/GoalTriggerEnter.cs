@@ -41,8 +41,6 @@ public class GoalTriggerEnter : MonoBehaviour {
 
 	void Scorred () {
 		FreeKick_Controller.instance.goal = 1;
-		// Overwrites the value added on the line before, so only the time-based score is kept.
-		FreeKick_Controller.instance.score = (20 * FreeKick_Controller.instance.freeKickSeconds + FreeKick_Controller.instance.freeKickMilliSeconds) * (1 + RTS_GameManager.instance.GetSelectedCityID());
 		FreeKick_Controller.instance.DotsArray[FreeKick_Controller.instance.gameCounter - 1].GetComponent<Image>().color = new Color32(0, 162, 4, 255);
 		FreeKick_Controller.instance.PlayOneShotAudio(FreeKick_Controller.instance.goalSound);
         CommonUI.instance.score_txt.text = (int.Parse(CommonUI.instance.score_txt.text) + FreeKick_Controller.instance.score).ToString();

@@ -90,8 +90,8 @@ public class TinyGoalieManager : MonoBehaviour {
 		Time.timeScale = 1;
 		Game = true;
 		
-		// The round starts at 15 seconds; the Awake bonus is overwritten here.
-		tinygoalieSeconds = 15f;
+		// The round lasts 15 seconds on top of the Awake bonus.
+		tinygoalieSeconds += 15f;
 		// Hundredths of a second, counted down by StartMilliseconds.
 		tinygoalieMilliSeconds = 100f;
 		
@@ -111,7 +111,7 @@ public class TinyGoalieManager : MonoBehaviour {
 		{
 			for (int i = 0;i < cities_RM.Length;i++)
 			{
-				// City IDs are 1-based, while the array is 0-based. Both teams read cities_RM.
+				// City IDs are 1-based, while the array is 0-based.
 				if (i == RTS_GameManager.instance.GetSelectedCityID()-1)
 				{
 					Difficulty = cities_RM[i].Difficulty;
@@ -123,11 +123,11 @@ public class TinyGoalieManager : MonoBehaviour {
 		
 		else if (RTS_GameManager.instance.teamID == 2)
 		{
-			for (int i = 0;i < cities_RM.Length;i++)
+			for (int i = 0;i < cities_MN.Length;i++)
 			{
 				if (i == RTS_GameManager.instance.GetSelectedCityID()-1)
 				{
-					Difficulty = cities_RM[i].Difficulty;
+					Difficulty = cities_MN[i].Difficulty;
 				}
 			}
 			
@@ -257,14 +257,14 @@ public class TinyGoalieManager : MonoBehaviour {
 		tinygoalieMilliSeconds -= 1f;
 	
 		yield return new WaitForSeconds(0.01f);
-		// At zero hundredths, a second ticks over; otherwise the label updates and the loop goes
-		// on every 0.01 s.
-		if (tinygoalieMilliSeconds == 0)
+		// At zero hundredths, a second ticks over while any are left; otherwise the label updates
+		// and the loop goes on every 0.01 s.
+		if (tinygoalieMilliSeconds == 0 && tinygoalieSeconds > 0)
 		{
 			tinygoalieMilliSeconds = 100f;
 			StartCoroutine("StartSeconds");
 		}
-		else
+		else if (tinygoalieMilliSeconds > 0)
 		{
 			Timer_Text.text = ""+tinygoalieSeconds + ":"+tinygoalieMilliSeconds;
 			StartCoroutine("StartMilliseconds");

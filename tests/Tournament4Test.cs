@@ -39,6 +39,7 @@ public class Tournament4Test
 			}
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal("70", Text(game, "Canvas/EndPopup/score"));
+			Assert.Contains("UpdateScore 70,1,70,0,0,0,0,0,0,0,4", game.host.hostCalls);
 			Assert.Equal(70, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 4 AND CityID = 1"));
 
 			game.Run("click Canvas/EndPopup/Rematch", "wait 0.1", "click Canvas/TapToStart", "wait 0.5", "hit Ball Ground", "wait 0.5");

@@ -103,8 +103,7 @@ public class CatchingBallNavigation : MonoBehaviour {
 		yield return new WaitForSeconds (0.01f);
 
 
-		// Refilling to 100 here means milliseconds is never 0 at the check below, so that
-		// end-of-round block is not reached through this branch.
+		// After the last second StartSeconds leaves seconds at -1, which ends the round below.
 		if (milliseconds == 0) {
 			milliseconds = 100;
 			StartCoroutine ("StartSeconds");
@@ -112,7 +111,7 @@ public class CatchingBallNavigation : MonoBehaviour {
 			timerLabel.text = "" + seconds.ToString () + ":" + milliseconds.ToString ();
 			StartCoroutine ("StartMilliseconds");
 		}
-		if (seconds <= 0 && milliseconds <= 0) {
+		if (seconds < 0) {
 			StopCoroutine ("StartSeconds");
 			StopCoroutine ("CharacterCreation");
 			StopCoroutine ("BombGenerator");

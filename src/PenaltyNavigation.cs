@@ -119,7 +119,7 @@ public class PenaltyNavigation : MonoBehaviour {
 			score = (100 * penaltySeconds + (penaltyMilliSeconds));
 			StartCoroutine("StartMilliseconds");
 		}
-		if (penaltySeconds == 0 && penaltyMilliSeconds == 0)
+		if (penaltySeconds < 0) // at 0:0 the refill above has already taken the last second off
 		{
 			StoppingCoroutines();
 			score = 0;
@@ -139,10 +139,10 @@ public class PenaltyNavigation : MonoBehaviour {
 			// Enable Transform
 			targetsArray[a].SetActive(true);
 
-			if (RTS_GameManager.instance.teamID == 1 && RTS_GameManager.instance.tournamentID == 7)
+			if (RTS_GameManager.instance.teamID == 1 && RTS_GameManager.instance.GetSelectedCityID() == 7)
 			{
 				targetsArray[a].transform.FindChild("Ball").GetComponent<Image>().sprite = ballLevel71;
-			}else if (RTS_GameManager.instance.teamID == 2 && RTS_GameManager.instance.tournamentID == 7){
+			}else if (RTS_GameManager.instance.teamID == 2 && RTS_GameManager.instance.GetSelectedCityID() == 7){
 				targetsArray[a].transform.FindChild("Ball").GetComponent<Image>().sprite = ballLevel72;
 			}else{
 				targetsArray[a].transform.FindChild("Ball").GetComponent<Image>().sprite = myBallImages[RTS_GameManager.instance.GetSelectedCityID()-1];

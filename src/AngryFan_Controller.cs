@@ -93,12 +93,12 @@ public class AngryFan_Controller : MonoBehaviour {
 
 	/// <summary>
 	/// Called per shot: arms the next waiting ball at index ballsRemaining - 2 before decrementing;
-	/// with one ball left there is nothing to arm.
+	/// with one ball left, or every target down, there is nothing to arm.
 	/// </summary>
 	public void RemoveBallIcon()
 	{
 		ItemsScript.instance.boundary.GetComponent<BoxCollider2D> ().enabled = true;
-			if (ballsRemaining > 1) {
+			if (ballsRemaining > 1 && numberOfTargets > 0) {
 				ballsLeft [ballsRemaining - 2].GetComponent<Animation> ().Play ();
 				ballsLeft [ballsRemaining - 2].GetComponent<CircleCollider2D>().enabled = true;
 				ballsLeft [ballsRemaining - 2].GetComponent<CircleCollider2D>().radius = 1.8f;

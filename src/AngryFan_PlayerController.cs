@@ -28,6 +28,8 @@ public class AngryFan_PlayerController : MonoBehaviour
         if (flyingTime >= flightTime && AngryFan_Controller.instance.numberOfTargets > 0)
         {
             shotEnded = true;
+            // Untagged, the spent ball leaving the field later does not end a second shot in Resetter.
+            gameObject.tag = "Untagged";
             AngryFan_Controller.instance.RemoveBallIcon();
             Resetter.instance.StartDestroying();
         }

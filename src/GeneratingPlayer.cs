@@ -137,10 +137,8 @@ public class GeneratingPlayer: MonoBehaviour {
 		
 		
 		for(int k=1; k <= NumberOfPlayers; k++){
-			// The integer Random.Range excludes its upper bound, so the last row and the last
-			// column are never chosen. For example, with 5 rows, val falls in 0..3.
-			int val = UnityEngine.Random.Range(0, levelRows-1);
-			int val2 = UnityEngine.Random.Range(0, levelColumns-1);
+			int val = UnityEngine.Random.Range(0, levelRows);
+			int val2 = UnityEngine.Random.Range(0, levelColumns);
 			
 			for(int i = 0; i < NumberOfPlayers; i++){
 				
@@ -151,8 +149,8 @@ public class GeneratingPlayer: MonoBehaviour {
 					
 				}
 				else if(Position[i,0] == val && Position[i,1] == val2){
-					val = UnityEngine.Random.Range(0, levelRows-1);
-					val2 = UnityEngine.Random.Range(0, levelColumns-1);
+					val = UnityEngine.Random.Range(0, levelRows);
+					val2 = UnityEngine.Random.Range(0, levelColumns);
 					
 					// Setting i to -1 restarts the scan from slot 0 after the loop increments it,
 					// so the new candidate is checked against every player already placed. If no
@@ -160,8 +158,8 @@ public class GeneratingPlayer: MonoBehaviour {
 					i = -1;
 				}
 				else if(CheckForNeighbors(Position[i,0], Position[i,1], val, val2,levelRows-1, levelColumns-1)){
-					val = UnityEngine.Random.Range(0, levelRows-1);
-					val2 = UnityEngine.Random.Range(0, levelColumns-1);
+					val = UnityEngine.Random.Range(0, levelRows);
+					val2 = UnityEngine.Random.Range(0, levelColumns);
 					
 					i = -1;
 					
@@ -308,9 +306,8 @@ public class GeneratingPlayer: MonoBehaviour {
 			StartCoroutine("StartMilliseconds");
 		}
 		
-		// Because milliseconds was reset to 100 just above, this branch only fires if both fields
-		// were already 0 before this tick.
-		if(seconds == 0 && milliseconds == 0){
+		// The last second has run out once StartSeconds has counted below 0.
+		if(seconds < 0){
 			StopCoroutine("StartSeconds");
 			StopCoroutine("StartMilliseconds");
 			timerLabel.text = "0:0";			

@@ -306,8 +306,9 @@ public class GeneratingPlayer: MonoBehaviour {
 			StartCoroutine("StartMilliseconds");
 		}
 		
-		// The last second has run out once StartSeconds has counted below 0.
-		if(seconds < 0){
+		// The tick started just above has already counted down, so this fires when the last
+		// second reaches 0:0.
+		if(seconds == 0 && milliseconds == 0){
 			StopCoroutine("StartSeconds");
 			StopCoroutine("StartMilliseconds");
 			timerLabel.text = "0:0";			

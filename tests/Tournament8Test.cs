@@ -5,22 +5,25 @@ using Xunit;
 
 public class Tournament8Test
 {
-	const string DATA = "Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,8,1,https://example.com/app";
+	const string DATA = "Tester,1,0,0,1,1,200,0,0,0,0,0,0,0,8,1,https://example.com/app";
 
 	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
 
+	static void Until(Game game, System.Func<bool> done) { for (int i = 0; i < 400 && !done(); i++) game.Run("wait 0.1"); }
+
 	/// <summary>Waits for the players to hide, taps right players and wrong empty cells, and
-	/// returns what the match's popup says.</summary>
-	static string Play(Game game, int right, int wrong, float wait = 1.1f)
+	/// returns what the match's popup says once it opens; then waits for it to close.</summary>
+	static string Play(Game game, int right, int wrong)
 	{
-		game.Run("wait 2.1");
 		Transform grid = game.Find("Canvas/Board/Grid").transform;
+		GameObject popup = game.Find("Canvas/Popup");
+		Until(game, () => grid.GetChild(0).GetComponent<Button>().enabled);
 		int[] players = Enumerable.Range(0, grid.childCount).Where(i => grid.GetChild(i).GetChild(0).name == "Player").ToArray();
 		int[] empty = Enumerable.Range(0, grid.childCount).Where(i => grid.GetChild(i).GetChild(0).name != "Player").ToArray();
 		foreach (int i in players.Take(right).Concat(empty.Take(wrong))) game.Run("click Canvas/Board/Grid/#" + i);
-		game.Run("wait " + wait);
+		Until(game, () => popup.activeSelf);
 		string said = Text(game, "Canvas/Popup/English Text") + " " + Text(game, "Canvas/Popup/+1");
-		game.Run("wait 3");
+		Until(game, () => !popup.activeSelf);
 		return said;
 	}
 
@@ -43,7 +46,7 @@ public class Tournament8Test
 			Assert.StartsWith("GOAL!!! +", half);
 			Assert.True(Points(half) < Points(perfect));
 			Assert.Equal("YOU MISSED! ", Play(game, 1, 3));
-			Assert.Equal("YOU MISSED! ", Play(game, 0, 0, 17.8f));
+			Assert.Equal("YOU MISSED! ", Play(game, 0, 0));
 			string last = Play(game, 4, 0);
 			game.Run("wait 0.5");
 

@@ -13,6 +13,7 @@ static partial class Scenes
 		// The cell prefab: a button tagged "Button" whose child "Image" shows what stands there.
 		Button cell = Build.Btn("Cell", null, null);
 		cell.tag = "Button";
+		cell.GetComponent<Image>().sprite = Build.Art("cell");
 		cell.gameObject.AddComponent<Cell>();
 		Build.Off(Build.Img("Image", cell.gameObject).gameObject);
 		Engine.Prefab(cell.gameObject);

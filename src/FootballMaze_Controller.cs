@@ -97,11 +97,10 @@ public class FootballMaze_Controller : MonoBehaviour {
 			objectholder.GetComponent<FootBallMaze_PowerUp>().reset();
 
 			if (RTS_GameManager.instance.GetSelectedCityID() <= 4) {
-				// GetSelectedCityID()/20 and /10 are integer divisions: 0 below 20 or 10, so the
-				// spawn delay is 0.75 s for those cities.
-				yield return new WaitForSeconds (0.75f + ( RTS_GameManager.instance.GetSelectedCityID()/20));
+				// The spawn delay grows with the city: 0.75 s plus city/20, or city/10 from city 5.
+				yield return new WaitForSeconds (0.75f + ( RTS_GameManager.instance.GetSelectedCityID()/20f));
 			}else {
-				yield return new WaitForSeconds (0.75f + ( RTS_GameManager.instance.GetSelectedCityID()/10));					
+				yield return new WaitForSeconds (0.75f + ( RTS_GameManager.instance.GetSelectedCityID()/10f));					
 			}
 
 

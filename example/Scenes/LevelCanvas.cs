@@ -59,4 +59,17 @@ static partial class Scenes
 		ui.penaltyPopup = Build.Off(Build.UI("PenaltyPopup", canvas));
 		return ui;
 	}
+
+	/// <summary>The level's background image, chosen by GameBackgrounds for the city and team.</summary>
+	static GameObject GameBackground(string game)
+	{
+		GameObject background = Build.UI("Background", null, typeof(Image), typeof(GameBackgrounds));
+		GameBackgrounds backgrounds = background.GetComponent<GameBackgrounds>();
+		backgrounds.myBackgrounds.AddRange(Build.Arts(game + "_background", 6));
+		backgrounds.level71 = Build.Art(game + "_background7_real");
+		backgrounds.level72 = Build.Art(game + "_background7_manu");
+		backgrounds.level81 = Build.Art(game + "_background8_real");
+		backgrounds.level82 = Build.Art(game + "_background8_manu");
+		return background;
+	}
 }

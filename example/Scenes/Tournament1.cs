@@ -7,14 +7,8 @@ static partial class Scenes
 	static void Tournament1()
 	{
 		// The city's background and its crowd, behind the canvas.
-		GameObject background = Build.UI("Background", null, typeof(Image), typeof(GameBackgrounds), typeof(CrowdImage));
-		GameBackgrounds backgrounds = background.GetComponent<GameBackgrounds>();
-		backgrounds.myBackgrounds.AddRange(Build.Arts("penalty_background", 6));
-		backgrounds.level71 = Build.Art("penalty_background7_real");
-		backgrounds.level72 = Build.Art("penalty_background7_manu");
-		backgrounds.level81 = Build.Art("penalty_background8_real");
-		backgrounds.level82 = Build.Art("penalty_background8_manu");
-		CrowdImage crowds = background.GetComponent<CrowdImage>();
+		GameObject background = GameBackground("penalty");
+		CrowdImage crowds = background.AddComponent<CrowdImage>();
 		crowds.myCrowds.AddRange(Build.Arts("crowd", 6));
 		crowds.level71 = Build.Art("crowd7_real");
 		crowds.level72 = Build.Art("crowd7_manu");

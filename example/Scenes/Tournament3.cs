@@ -7,10 +7,11 @@ static partial class Scenes
 {
 	static void Tournament3()
 	{
+		GameBackground("maze");
 		CommonUI ui = LevelCanvas();
 
 		// The stadium picture far behind the lanes, set for the phone's screen.
-		Build.Obj("Background", null, typeof(SpriteRenderer), typeof(ScalingBackground)).GetComponent<SpriteRenderer>().sprite = Build.Art("maze_background");
+		Build.Obj("Scenery", null, typeof(SpriteRenderer), typeof(ScalingBackground)).GetComponent<SpriteRenderer>().sprite = Build.Art("maze_background");
 
 		FootballMaze_Controller maze = Build.Obj("GameController", null, typeof(FootballMaze_Controller)).GetComponent<FootballMaze_Controller>();
 		maze.timerLabel = ui.gamePopup.transform.Find("timer").GetComponent<Text>();

@@ -6,6 +6,7 @@ static partial class Scenes
 {
 	static void Tournament4()
 	{
+		GameBackground("flappy");
 		CommonUI ui = LevelCanvas();
 
 		// The clouds lie turned a quarter left: their own up is the screen's left.

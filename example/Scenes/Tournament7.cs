@@ -33,6 +33,7 @@ static partial class Scenes
 		nav.character = Falling("Ball", "Ball", minus, explosion, groundExplosion, leaves);
 		nav.Bomb = Falling("Bomb", "bomb", minus, explosion, groundExplosion, leaves);
 
+		GameBackground("catching");
 		CommonUI ui = LevelCanvas();
 		nav.pausePopup = ui.pausePopup;
 		nav.timerLabel = ui.gamePopup.transform.Find("timer").GetComponent<Text>();

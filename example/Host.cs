@@ -90,8 +90,8 @@ public class Host
 			{
 				case "wait": Engine.Run(Num(w[1])); return;
 				case "show": Show(); return;
-				case "look": Look(Need(w[1])); return;
-				case "click": Click(Need(w[1])); break;
+				case "look": Look(Need(string.Join(" ", w.Skip(1)))); return;
+				case "click": Click(Need(string.Join(" ", w.Skip(1)))); break;
 				case "send":
 					Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null);
 					break;

@@ -101,7 +101,6 @@ namespace UnityEngine
 				return p == null ? Engine.InScene(this) : p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool active { get { return activeSelf; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -236,7 +235,6 @@ namespace UnityEngine
 					Engine.Call(m, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabledFlag && owner.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : scaledDelta; } }
-		public static float unscaledDeltaTime { get { return frameTime; } }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get { return Engine.frameCount; } }
 
@@ -149,7 +148,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "unity-persistent");
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-		public static string loadedLevelName { get { return Engine.sceneName; } }
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void OpenURL(string url) { if (Engine.UrlOpened != null) Engine.UrlOpened(url); }
 		public static void Quit() { }

@@ -30,6 +30,8 @@ public class Game : IDisposable
 
 	public GameObject Find(string path) { return Host.Find(path); }
 
+	public string Text(string path) { return Find(path).GetComponent<UnityEngine.UI.Text>().text; }
+
 	/// <summary>The map's city N (1-8) on the player's team route.</summary>
 	public static string City(int city)
 	{

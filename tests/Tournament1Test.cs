@@ -7,16 +7,14 @@ public class Tournament1Test
 {
 	const string DATA = "Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,1,1,https://example.com/app";
 
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	[Fact]
 	public void PauseResumesAndMuteIsKeptAcrossARematch()
 	{
 		using (Game game = new Game(DATA))
 		{
 			game.Enter(1);
-			Assert.Equal("LEVEL 1", Text(game, "Canvas/GamePanel/level"));
-			Assert.Equal("Riyadh", Text(game, "Canvas/GamePanel/cityName"));
+			Assert.Equal("LEVEL 1", game.Text("Canvas/GamePanel/level"));
+			Assert.Equal("Riyadh", game.Text("Canvas/GamePanel/cityName"));
 			Assert.Equal("logo_real", game.Find("Canvas/GamePanel/teamLogo").GetComponent<Image>().sprite.name);
 			game.Run("click Canvas/GamePanel/Pause");
 			Assert.True(game.Find("Canvas/PausePopup").activeSelf);
@@ -49,8 +47,8 @@ public class Tournament1Test
 				CommonUI.instance.OpenEndPopup(play.score);
 				game.Run("wait 0.5");
 				Assert.True(game.Find("Canvas/EndPopup/" + play.child).activeSelf);
-				Assert.Equal(play.title, Text(game, "Canvas/EndPopup/title_EN"));
-				Assert.Equal(play.score + " " + play.best + " 300", Text(game, "Canvas/EndPopup/score") + " " + Text(game, "Canvas/EndPopup/best") + " " + Text(game, "Canvas/EndPopup/required"));
+				Assert.Equal(play.title, game.Text("Canvas/EndPopup/title_EN"));
+				Assert.Equal(play.score + " " + play.best + " 300", game.Text("Canvas/EndPopup/score") + " " + game.Text("Canvas/EndPopup/best") + " " + game.Text("Canvas/EndPopup/required"));
 				Assert.Equal(play.best, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 1 AND CityID = 1"));
 				Assert.Equal(play.total, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = 1"));
 				Assert.Equal(play.calls, game.host.hostCalls.Count);
@@ -89,8 +87,8 @@ public class Tournament1Test
 				{
 					// Nobody taps: the clock runs out and the round is missed.
 					for (int i = 0; i < 100 && !game.Find("Canvas/PenaltyPopup").activeSelf; i++) game.Run("wait 0.1");
-					Assert.Equal("0:0", Text(game, "Canvas/GamePanel/timer"));
-					Assert.Equal("GOAL MISSED", Text(game, "Canvas/PenaltyPopup/title_EN"));
+					Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
+					Assert.Equal("GOAL MISSED", game.Text("Canvas/PenaltyPopup/title_EN"));
 					Assert.Equal(new Color32(240, 0, 0, 255), (Color32)game.Find("Canvas/GamePanel/Dots/#2").GetComponent<Image>().color);
 					game.Run("wait 2.1");
 					continue;
@@ -103,17 +101,17 @@ public class Tournament1Test
 						.FirstOrDefault(t => game.Find(t + "/Ball").activeSelf && !game.Find(t + "/Gloves").activeSelf);
 				}
 				// The clock shown at the tap; the hundredths have run one further since, and a goal adds one.
-				int[] clock = Text(game, "Canvas/GamePanel/timer").Split(':').Select(int.Parse).ToArray();
+				int[] clock = game.Text("Canvas/GamePanel/timer").Split(':').Select(int.Parse).ToArray();
 				game.Run("click " + target);
-				Assert.Equal("GOAAAL !!!", Text(game, "Canvas/PenaltyPopup/title_EN"));
+				Assert.Equal("GOAAAL !!!", game.Text("Canvas/PenaltyPopup/title_EN"));
 				Assert.Equal(new Color32(0, 162, 4, 255), (Color32)game.Find("Canvas/GamePanel/Dots/#" + (round - 1)).GetComponent<Image>().color);
 				total += 100 * clock[0] + clock[1];
-				Assert.Equal(total.ToString(), Text(game, "Canvas/GamePanel/score"));
+				Assert.Equal(total.ToString(), game.Text("Canvas/GamePanel/score"));
 				game.Run("wait 3.1");
 			}
 			game.Run("wait 0.5");
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal(total.ToString(), Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal(total.ToString(), game.Text("Canvas/EndPopup/score"));
 		}
 	}
 }

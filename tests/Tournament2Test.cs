@@ -12,8 +12,6 @@ public class Tournament2Test
 		game.Run("mouse down Camera/Ball 660 150", "mouse drag Camera/Ball " + x + " 300", "wait 0.3", "mouse up Camera/Ball " + (660 + (x - 660) / 6) + " 450");
 	}
 
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	static string Dot(Game game, int n) { return ((Color32)game.Find("Canvas/GamePanel/Dots/Dot" + n).GetComponent<Image>().color).ToString(); }
 
 	[Fact]
@@ -25,13 +23,13 @@ public class Tournament2Test
 			Kick(game, 660);
 			int total = FreeKick_Controller.instance.score + 50;
 			game.Run("trigger Goal/Goals/Middle Camera/Ball");
-			Assert.Equal(total.ToString(), Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal(total.ToString(), game.Text("Canvas/GamePanel/score"));
 			game.Run("wait 2");
 			Kick(game, 900);
 			Assert.True(FreeKickSwipe_.instance.curveRight);
 			total += FreeKick_Controller.instance.score + 150;
 			game.Run("trigger target(Clone) Camera/Ball");
-			Assert.Equal(total.ToString(), Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal(total.ToString(), game.Text("Canvas/GamePanel/score"));
 			Assert.False(game.Find("target(Clone)").GetComponent<SpriteRenderer>().enabled);
 			Assert.NotNull(game.Find("hit(Clone)"));
 			game.Run("wait 2");
@@ -39,7 +37,7 @@ public class Tournament2Test
 			game.Run("wait 0.5");
 
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal(total.ToString(), Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal(total.ToString(), game.Text("Canvas/EndPopup/score"));
 			Assert.Equal(total, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 2 AND CityID = 1"));
 			string green = new Color32(0, 162, 4, 255).ToString(), red = new Color32(240, 0, 0, 255).ToString();
 			Assert.Equal(new[] { green, green, red, red, red }, new[] { Dot(game, 1), Dot(game, 2), Dot(game, 3), Dot(game, 4), Dot(game, 5) });
@@ -72,11 +70,11 @@ public class Tournament2Test
 			game.Enter(1);
 			Kick(game, 660);
 			game.Run("trigger Goal/Goals/Left Camera/Ball", "wait 2");
-			string total = Text(game, "Canvas/GamePanel/score");
+			string total = game.Text("Canvas/GamePanel/score");
 			game.Run("wait 14");
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal("0:0", Text(game, "Canvas/GamePanel/timer"));
-			Assert.Equal(total, Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
+			Assert.Equal(total, game.Text("Canvas/EndPopup/score"));
 		}
 	}
 }

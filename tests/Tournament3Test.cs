@@ -7,8 +7,6 @@ public class Tournament3Test
 {
 	const string DATA = "Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,3,1,https://example.com/app";
 
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	/// <summary>The host's path of a spawned item: the root's name, then child numbers.</summary>
 	static string PathOf(GameObject go)
 	{
@@ -33,19 +31,19 @@ public class Tournament3Test
 			game.Run("touch 640 360", "touch 900 380", "touch end", "wait 1");
 			Assert.Equal(0, ball.position.x, 2);
 
-			int score = int.Parse(Text(game, "Canvas/GamePanel/score"));
+			int score = int.Parse(game.Text("Canvas/GamePanel/score"));
 			game.Run("trigger Ball " + Item("coin"));
-			Assert.InRange(int.Parse(Text(game, "Canvas/GamePanel/score")) - score, 10, 11);
-			string seconds = Text(game, "Canvas/GamePanel/timer").Split(':')[0];
+			Assert.InRange(int.Parse(game.Text("Canvas/GamePanel/score")) - score, 10, 11);
+			string seconds = game.Text("Canvas/GamePanel/timer").Split(':')[0];
 			game.Run("trigger Ball " + Item("baloon"));
-			Assert.Equal(int.Parse(seconds) + 1, int.Parse(Text(game, "Canvas/GamePanel/timer").Split(':')[0]));
+			Assert.Equal(int.Parse(seconds) + 1, int.Parse(game.Text("Canvas/GamePanel/timer").Split(':')[0]));
 
 			game.Run("trigger Ball " + Item("block"));
-			score = int.Parse(Text(game, "Canvas/GamePanel/score"));
+			score = int.Parse(game.Text("Canvas/GamePanel/score"));
 			game.Run("wait 1");
 			Assert.True(FootballMaze_Controller.instance.isGameOver);
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal(score.ToString(), Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal(score.ToString(), game.Text("Canvas/EndPopup/score"));
 			Assert.Equal(score, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 3 AND CityID = 1"));
 		}
 	}
@@ -59,9 +57,9 @@ public class Tournament3Test
 			game.Run("wait 14");
 			Assert.False(game.Find("Canvas/EndPopup").activeSelf);
 			game.Run("wait 2");
-			Assert.Equal("0:0", Text(game, "Canvas/GamePanel/timer"));
+			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			int score = int.Parse(Text(game, "Canvas/EndPopup/score"));
+			int score = int.Parse(game.Text("Canvas/EndPopup/score"));
 			Assert.True(score >= 100);
 			Assert.Equal(score, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = 3"));
 			Assert.StartsWith("UpdateScore " + score + ",1," + score + ",", game.host.hostCalls.Last());

@@ -7,8 +7,6 @@ public class Tournament4Test
 {
 	const string Data = "Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,4,1,https://example.com/app";
 
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	[Fact]
 	public void FlapPassTwoObstaclesTakeACoinAndHitAHandThenTheGround()
 	{
@@ -24,10 +22,10 @@ public class Tournament4Test
 			Assert.Equal(-4.9f, spawn.GetChild(0).rigidbody2D.velocity.x, 3);
 
 			game.Run("trigger Ball Spawn/#0/hit", "wait 1.5", "trigger Ball Spawn/#1/hit", "wait 5");
-			Assert.Equal("20", Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal("20", game.Text("Canvas/GamePanel/score"));
 			Assert.Equal("coin_city1", game.Find("Spawn/Coin1(Clone)").GetComponent<SpriteRenderer>().sprite.name);
 			game.Run("trigger Ball Spawn/Coin1(Clone)");
-			Assert.Equal("+50", Text(game, "TextScore"));
+			Assert.Equal("+50", game.Text("TextScore"));
 			game.Run("trigger Ball Spawn/Obstacle1(Clone)/hand", "wait 0.5");
 			List<Transform> left = new List<Transform>();
 			foreach (Transform t in spawn) left.Add(t);
@@ -38,14 +36,14 @@ public class Tournament4Test
 				Assert.Equal(Vector2.zero, t.rigidbody2D.velocity);
 			}
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal("70", Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal("70", game.Text("Canvas/EndPopup/score"));
 			Assert.Contains("UpdateScore 70,1,70,0,0,0,0,0,0,0,4", game.host.hostCalls);
 			Assert.Equal(70, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 4 AND CityID = 1"));
 
 			game.Run("click Canvas/EndPopup/Rematch", "wait 0.1", "click Canvas/TapToStart", "wait 0.5", "hit Ball Ground", "wait 0.5");
 			Assert.Equal("FlappyBall", game.host.scenes[game.host.scenes.Count - 1]);
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal("0", Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal("0", game.Text("Canvas/EndPopup/score"));
 			Assert.False(game.Find("Ball").GetComponent<Flappy_PlayerController>().enabled);
 		}
 	}

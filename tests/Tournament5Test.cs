@@ -10,8 +10,6 @@ public class Tournament5Test
 		game.Run("mouse down Balls/" + ball + " 208 288", "mouse drag Balls/" + ball + " 64 180", "mouse up Balls/" + ball + " 64 180");
 	}
 
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	[Fact]
 	public void TwoShotsAndAKnockedPlankClearTheCityWithABonusThenRunningOutOfBallsEndsIt()
 	{
@@ -27,7 +25,7 @@ public class Tournament5Test
 
 			// Ball1 takes a target down; its time flown, Ball2 is armed, then Ball1 goes and the camera comes back.
 			game.Run("hit Structure(Clone)/Target1 Balls/Ball1", "wait 7");
-			Assert.Equal("500", Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal("500", game.Text("Canvas/GamePanel/score"));
 			Assert.Null(game.Find("Balls/Ball1"));
 			Assert.Equal(0, Camera.main.transform.position.x);
 			Assert.True(game.Find("Boundary").GetComponent<BoxCollider2D>().enabled);
@@ -40,7 +38,7 @@ public class Tournament5Test
 			Assert.Null(game.Find("Balls/Ball2"));
 			Assert.True(game.Find("Canvas/CityComplete").activeSelf);
 			game.Run("wait 6");
-			Assert.Equal("1362", Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal("1362", game.Text("Canvas/EndPopup/score"));
 			Assert.Contains("UpdateScore 1362,2,9999,1362,0,0,0,0,0,0,5", game.host.hostCalls);
 			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 5 AND CityID = 2"));
 
@@ -53,7 +51,7 @@ public class Tournament5Test
 			}
 			game.Run("wait 4");
 			Assert.False(game.Find("Canvas/CityComplete").activeSelf);
-			Assert.Equal("0", Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal("0", game.Text("Canvas/EndPopup/score"));
 			Assert.True(game.Find("Canvas/EndPopup/lose").activeSelf);
 			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 5 AND CityID = 2"));
 		}

@@ -4,8 +4,6 @@ using Xunit;
 
 public class Tournament6Test
 {
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	[Fact]
 	public void CatchesAStreakAPowerUpAndAGoalThenTheClockEndsTheRound()
 	{
@@ -14,7 +12,7 @@ public class Tournament6Test
 			Random.InitState(6);
 			game.Enter(1);
 			TinyGoalieManager m = TinyGoalieManager.Instance;
-			Assert.StartsWith("17:", Text(game, "Canvas/GamePanel/timer"));
+			Assert.StartsWith("17:", game.Text("Canvas/GamePanel/timer"));
 			game.Run("send Field/Goalie Down_UpButton", "wait 0.5", "send Field/Goalie Up_UpButton");
 			Assert.True(game.Find("Field/Goalie").transform.localPosition.y > 1);
 
@@ -25,10 +23,10 @@ public class Tournament6Test
 				int before = m.Score;
 				game.Run("hit Field/Goalie Field/Ball(Clone)");
 				Assert.Equal(before + 10 + (int)((1.2f - t) * 20f) + (i == 4 ? 20 : 0), m.Score);
-				if (i == 4) Assert.Equal("20", Text(game, "Canvas/GamePanel/streak"));
+				if (i == 4) Assert.Equal("20", game.Text("Canvas/GamePanel/streak"));
 				game.Run("wait 1.2");
 			}
-			Assert.Equal("X2", Text(game, "Field/PowerUp(Clone)/text"));
+			Assert.Equal("X2", game.Text("Field/PowerUp(Clone)/text"));
 			game.Run("trigger Field/Goalie Field/PowerUp(Clone)");
 			Assert.Equal(2, m.Multiplication);
 			Assert.False(game.Find("Field/PowerUpPool/PowerUp(Clone)").activeSelf);
@@ -37,14 +35,14 @@ public class Tournament6Test
 			game.Run("trigger Field/Ball(Clone) Field/Goal", "hit Field/Ball(Clone) Field/Goal");
 			Assert.Equal(score - (10 + 5) * 2, m.Score);
 			Assert.Equal(4, m.streak);
-			Assert.Equal("-28", Text(game, "Canvas/GamePanel/minus"));
+			Assert.Equal("-28", game.Text("Canvas/GamePanel/minus"));
 
 			game.Run("wait 15");
 			Assert.True(m.Game);
 			game.Run("wait 15");
-			Assert.Equal("0:0", Text(game, "Canvas/GamePanel/timer"));
+			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal(m.Score.ToString(), Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal(m.Score.ToString(), game.Text("Canvas/EndPopup/score"));
 			Assert.Equal(m.Score, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 6 AND CityID = 1"));
 		}
 	}
@@ -56,7 +54,7 @@ public class Tournament6Test
 		{
 			game.Enter(7);
 			TinyGoalieManager m = TinyGoalieManager.Instance;
-			Assert.StartsWith("29:", Text(game, "Canvas/GamePanel/timer"));
+			Assert.StartsWith("29:", game.Text("Canvas/GamePanel/timer"));
 			Assert.Equal("goalie8", game.Find("Field/Goalie").GetComponent<SpriteRenderer>().sprite.name);
 
 			m.cities_RM = new LevelItem[0];

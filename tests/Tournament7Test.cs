@@ -4,8 +4,6 @@ using Xunit;
 
 public class Tournament7Test
 {
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	[Fact]
 	public void CatchesAStreakABombAndAMissThenTheClockEndsTheRound()
 	{
@@ -19,18 +17,18 @@ public class Tournament7Test
 
 			// (70 x 2) / 4 = 35 a catch, 50 more on the fifth in a row; (20 x 2) / 3 = 13 a bomb or a miss.
 			for (int i = 0; i < 5; i++) game.Run("trigger player Ball(Clone)", "wait 1.1");
-			Assert.Equal("225", Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal("225", game.Text("Canvas/GamePanel/score"));
 			game.Run("trigger player Bomb(Clone)", "trigger Ball(Clone) Ground");
-			Assert.Equal("199", Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal("199", game.Text("Canvas/GamePanel/score"));
 			Assert.Equal(0, CollisonDetector.instance.counter);
 
 			// 15 displayed seconds of 99 one-frame ticks each.
 			game.Run("wait 18");
 			Assert.False(game.Find("Canvas/EndPopup").activeSelf);
 			game.Run("wait 2");
-			Assert.Equal("0:0", Text(game, "Canvas/GamePanel/timer"));
+			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal("199", Text(game, "Canvas/EndPopup/score"));
+			Assert.Equal("199", game.Text("Canvas/EndPopup/score"));
 			Assert.Equal(199, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 7 AND CityID = 2"));
 		}
 	}

@@ -7,8 +7,6 @@ public class Tournament8Test
 {
 	const string DATA = "Tester,1,0,0,1,1,200,0,0,0,0,0,0,0,8,1,https://example.com/app";
 
-	static string Text(Game game, string path) { return game.Find(path).GetComponent<Text>().text; }
-
 	static void Until(Game game, System.Func<bool> done) { for (int i = 0; i < 400 && !done(); i++) game.Run("wait 0.1"); }
 
 	/// <summary>Waits for the players to hide, taps right players and wrong empty cells, and
@@ -22,7 +20,7 @@ public class Tournament8Test
 		int[] empty = Enumerable.Range(0, grid.childCount).Where(i => grid.GetChild(i).GetChild(0).name != "Player").ToArray();
 		foreach (int i in players.Take(right).Concat(empty.Take(wrong))) game.Run("click Canvas/Board/Grid/#" + i);
 		Until(game, () => popup.activeSelf);
-		string said = Text(game, "Canvas/Popup/English Text") + " " + Text(game, "Canvas/Popup/+1");
+		string said = game.Text("Canvas/Popup/English Text") + " " + game.Text("Canvas/Popup/+1");
 		Until(game, () => !popup.activeSelf);
 		return said;
 	}
@@ -37,7 +35,7 @@ public class Tournament8Test
 			Random.InitState(8);
 			game.Enter(2);
 			Assert.Equal(25, game.Find("Canvas/Board/Grid").transform.childCount);
-			Assert.Equal("4", Text(game, "Canvas/Players"));
+			Assert.Equal("4", game.Text("Canvas/Players"));
 
 			string perfect = Play(game, 4, 0);
 			Assert.StartsWith("GOAL!!! +", perfect);
@@ -54,8 +52,8 @@ public class Tournament8Test
 			Color32[] dots = Enumerable.Range(1, 5).Select(i => (Color32)game.Find("Canvas/Dots/dot" + i).GetComponent<Image>().color).ToArray();
 			Assert.Equal(new byte[] { 162, 162, 0, 0, 162 }, dots.Select(c => c.g));
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
-			Assert.Equal(total.ToString(), Text(game, "Canvas/EndPopup/score"));
-			Assert.Equal(total.ToString(), Text(game, "Canvas/GamePanel/score"));
+			Assert.Equal(total.ToString(), game.Text("Canvas/EndPopup/score"));
+			Assert.Equal(total.ToString(), game.Text("Canvas/GamePanel/score"));
 			Assert.Equal(total, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 8 AND CityID = 2"));
 		}
 	}

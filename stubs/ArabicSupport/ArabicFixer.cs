@@ -32,7 +32,6 @@ namespace ArabicSupport
 		{
 			{ '\u0622', '\uFEF5' }, { '\u0623', '\uFEF7' }, { '\u0625', '\uFEF9' }, { '\u0627', '\uFEFB' },
 		};
-		const string Mirrored = "()[]{}<>\u00AB\u00BB";
 		const char Tatweel = '\u0640';
 
 		static ArabicFixer()
@@ -46,21 +45,8 @@ namespace ArabicSupport
 			bool arabic = false;
 			foreach (char c in str) arabic |= IsArabicLetter(c);
 			if (!arabic) return str;
-			string[] lines = str.Split('\n');
-			for (int i = 0; i < lines.Length; i++)
-			{
-				string line = lines[i];
-				bool cr = line.EndsWith("\r");
-				if (cr) line = line.Substring(0, line.Length - 1);
-				lines[i] = FixLine(line, showTashkeel, useHinduNumbers) + (cr ? "\r" : "");
-			}
-			return string.Join("\n", lines);
-		}
-
-		static string FixLine(string line, bool showTashkeel, bool useHinduNumbers)
-		{
 			var chars = new List<char>();
-			foreach (char c in line) if (showTashkeel || !IsMark(c)) chars.Add(c);
+			foreach (char c in str) if (showTashkeel || !IsMark(c)) chars.Add(c);
 
 			// Shape, in logical order, into units: one base character plus the marks that follow it.
 			var units = new List<string>();
@@ -69,7 +55,7 @@ namespace ArabicSupport
 			{
 				char c = chars[i];
 				if (i == swallowed) continue;
-				if (IsMark(c) || char.IsLowSurrogate(c))
+				if (IsMark(c))
 				{
 					if (units.Count > 0) units[units.Count - 1] += c;
 					else units.Add(c.ToString());
@@ -103,10 +89,10 @@ namespace ArabicSupport
 			}
 
 			// Visual order: reverse everything, but keep each left-to-right run in its own order.
-			var sb = new StringBuilder(line.Length);
+			var sb = new StringBuilder(str.Length);
 			for (int i = units.Count - 1; i >= 0; )
 			{
-				if (!ltr[i]) { sb.Append(Mirror(units[i])); i--; continue; }
+				if (!ltr[i]) { sb.Append(units[i]); i--; continue; }
 				int j = i;
 				while (j > 0 && ltr[j - 1]) j--;
 				for (int k = j; k <= i; k++) sb.Append(units[k]);
@@ -152,12 +138,6 @@ namespace ArabicSupport
 		{
 			if (IsArabicLetter(unit[0])) return 'R';
 			return char.IsLetterOrDigit(unit, 0) ? 'L' : 'N';
-		}
-
-		static string Mirror(string unit)
-		{
-			int m = Mirrored.IndexOf(unit[0]);
-			return m < 0 ? unit : Mirrored[m ^ 1] + unit.Substring(1);
 		}
 	}
 }

@@ -103,7 +103,8 @@ public class CatchingBallNavigation : MonoBehaviour {
 		yield return new WaitForSeconds (0.01f);
 
 
-		// After the last second StartSeconds leaves seconds at -1, which ends the round below.
+		// Refilling to 100 here means milliseconds is never 0 at the check below, so that
+		// end-of-round block is not reached through this branch.
 		if (milliseconds == 0) {
 			milliseconds = 100;
 			StartCoroutine ("StartSeconds");
@@ -111,7 +112,9 @@ public class CatchingBallNavigation : MonoBehaviour {
 			timerLabel.text = "" + seconds.ToString () + ":" + milliseconds.ToString ();
 			StartCoroutine ("StartMilliseconds");
 		}
-		if (seconds < 0) {
+		// The tick started just above has already counted down, so this fires when the last
+		// second reaches 0:0.
+		if (seconds <= 0 && milliseconds <= 0) {
 			StopCoroutine ("StartSeconds");
 			StopCoroutine ("CharacterCreation");
 			StopCoroutine ("BombGenerator");

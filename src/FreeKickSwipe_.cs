@@ -51,6 +51,8 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			// Depth from the camera to the ball, so the screen point maps onto the ball's plane.
 			startPos.z = transform.position.z - Camera.main.transform.position.z;
 			startPos = Camera.main.ScreenToWorldPoint(startPos);
+			positions.Clear();
+			TimeTaken = 1;
 			StartCoroutine("UpdatePosition");
 			StartCoroutine("TimeEstableshed");
 			// The curve direction is sampled once a kick; ReturnBall sets once again.
@@ -148,15 +150,14 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			}
             StopCoroutine("UpdatePosition"); 
             canShoot = false;
+			StartCoroutine (ReturnBall ());
         }
-		// Runs after every release, even when no shot was fired.
-		StartCoroutine (ReturnBall ());
 	}
 
 	#region Timer
 
 	IEnumerator TimeEstableshed () {
-		// TimeTaken only grows, so this loop and the curve loops below end only when stopped.
+		// TimeTaken stays above 0, so this loop and the curve loops below end only when stopped.
 		while (TimeTaken >= 0) {
 			TimeTaken+=0.01f;
 			yield return new WaitForSeconds (.01f);
@@ -256,6 +257,8 @@ public class FreeKickSwipe_ : MonoBehaviour {
 	IEnumerator ReturnBall () {
 		// Leaves time for the ball to fly and for the trigger to register a goal.
 		yield return new WaitForSeconds (1.9f);
+		StopCoroutine ("ForceLeft");
+		StopCoroutine ("ForceRight");
 		FreeKick_Controller.instance.oneScore = true;
 		FreeKick_Controller.instance.target.GetComponent<BoxCollider> ().enabled = true;
 		FreeKick_Controller.instance.freeKickSeconds = 8;
@@ -280,13 +283,13 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			FreeKick_Controller.instance.footballClone = Instantiate(FreeKick_Controller.instance.football, new Vector3(0, -0.37f, FreeKick_Controller.instance.distance), Quaternion.identity) as GameObject;
 			FreeKick_Controller.instance.GenerateTarget();
 			FreeKick_Controller.instance.gameCounter += 1;
+			canShoot = true;
 		}
 		// Cleared here so the next kick starts as a miss until a goal sets it.
 		FreeKick_Controller.instance.goal = 0;
 		rigidbody.velocity = Vector3.zero;
 		rigidbody.angularVelocity = Vector3.zero;
 		transform.localPosition = footballPos;
-		canShoot = true;
 		once = true;
 		FreeKick_Controller.instance.goals.SetActive (true);
 	}

@@ -142,6 +142,9 @@ public class FreeKick_Controller : MonoBehaviour {
 		{
 			score = 0;
 			timerLabel.text = "0:0";
+			// Ends the kick in flight too: its pending reset would restart the clock.
+			FreeKickSwipe_.instance.StopAllCoroutines();
+			FreeKickSwipe_.instance.canShoot = false;
 			CommonUI.instance.OpenEndPopup(int.Parse(CommonUI.instance.score_txt.text));
 		}
 	}

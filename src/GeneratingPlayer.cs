@@ -312,6 +312,8 @@ public class GeneratingPlayer: MonoBehaviour {
 			StopCoroutine("StartSeconds");
 			StopCoroutine("StartMilliseconds");
 			timerLabel.text = "0:0";			
+			isEnabled = false;
+			Enabling_DisablingButtons();
 			isWinning = false;
 			StartCoroutine("EndOfMatch");
 		}

@@ -119,8 +119,11 @@ public class PenaltyNavigation : MonoBehaviour {
 			score = (100 * penaltySeconds + (penaltyMilliSeconds));
 			StartCoroutine("StartMilliseconds");
 		}
-		if (penaltySeconds < 0) // at 0:0 the refill above has already taken the last second off
+		// The tick started just above has already counted down, so this fires when the last
+		// second reaches 0:0.
+		if (penaltySeconds == 0 && penaltyMilliSeconds == 0)
 		{
+			canShoot = false;
 			StoppingCoroutines();
 			score = 0;
 			timerLabel.text = "0:0";

@@ -74,6 +74,22 @@ public class Tournament1Test
 	}
 
 	[Fact]
+	public void ARoundWhoseClockRanOutTakesNoMoreShots()
+	{
+		using (Game game = new Game(DATA))
+		{
+			Random.InitState(1);
+			game.Enter(1);
+			for (int i = 0; i < 100 && !game.Find("Canvas/PenaltyPopup").activeSelf; i++) game.Run("wait 0.1");
+			string shown = Enumerable.Range(1, 7).Select(t => "Canvas/GamePanel/Targets/Target" + t)
+				.First(t => game.Find(t + "/Ball").activeSelf && !game.Find(t + "/Gloves").activeSelf);
+			game.Run("click " + shown);
+			Assert.Equal("GOAL MISSED", game.Text("Canvas/PenaltyPopup/title_EN"));
+			Assert.Equal("0", game.Text("Canvas/GamePanel/score"));
+		}
+	}
+
+	[Fact]
 	public void PenaltyIsPlayedToItsEndByTappingTheBall()
 	{
 		using (Game game = new Game(DATA))

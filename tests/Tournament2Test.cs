@@ -42,7 +42,8 @@ public class Tournament2Test
 			string green = new Color32(0, 162, 4, 255).ToString(), red = new Color32(240, 0, 0, 255).ToString();
 			Assert.Equal(new[] { green, green, red, red, red }, new[] { Dot(game, 1), Dot(game, 2), Dot(game, 3), Dot(game, 4), Dot(game, 5) });
 			Assert.Equal(new[] { "goal", "goal", "target_hit", "missed", "missed", "missed" }, Camera.main.audio.played.ConvertAll(c => c.name).FindAll(n => n != "ball_shot"));
-			// The game is over: no clock runs out to open the popup and report the total again.
+			// The game is over: neither a kick behind the popup nor a clock reports the total again.
+			Kick(game, 660);
 			game.Run("wait 14");
 			Assert.Single(game.host.hostCalls, c => c.StartsWith("UpdateScore"));
 		}
@@ -63,6 +64,34 @@ public class Tournament2Test
 	}
 
 	[Fact]
+	public void EachKickFliesByItsOwnSwipeAndATapOnTheFlyingBallIsNoKick()
+	{
+		using (Game game = new Game(DATA))
+		{
+			string[] slanted = { "mouse down Camera/Ball 660 150", "mouse drag Camera/Ball 690 300", "wait 0.3", "mouse up Camera/Ball 720 450", "wait 0.5" };
+			game.Enter(1);
+			Transform ball = game.Find("Camera/Ball").transform;
+			game.Run(slanted);
+			Vector3 first = ball.position;
+			game.Run("wait 1.5");
+			Kick(game, 900);
+			game.Run("wait 0.5");
+			Vector3 curved = ball.position;
+			game.Run("mouse down Camera/Ball 660 300", "mouse up Camera/Ball 660 300", "wait 1.5");
+			Vector3 spot = ball.position;
+			game.Run("wait 1");
+			Assert.Equal(spot, ball.position);
+			Assert.Equal(Dot(game, 4), Dot(game, 3));
+			game.Run(slanted);
+			Assert.Equal(first, ball.position);
+			game.Run("wait 1.5");
+			Kick(game, 900);
+			game.Run("wait 0.5");
+			Assert.Equal(curved.x, ball.position.x, 0.05f);
+		}
+	}
+
+	[Fact]
 	public void AKicksClockRunningOutEndsTheGameWithTheTotal()
 	{
 		using (Game game = new Game(DATA))
@@ -71,10 +100,14 @@ public class Tournament2Test
 			Kick(game, 660);
 			game.Run("trigger Goal/Goals/Left Camera/Ball", "wait 2");
 			string total = game.Text("Canvas/GamePanel/score");
-			game.Run("wait 14");
+			// The ball is still in the air when the clock runs out: its reset starts no new clock.
+			for (int i = 0; i < 200 && !game.Text("Canvas/GamePanel/timer").StartsWith("0:"); i++) game.Run("wait 0.1");
+			Kick(game, 660);
+			game.Run("wait 16");
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
 			Assert.Equal(total, game.Text("Canvas/EndPopup/score"));
+			Assert.Single(game.host.hostCalls, c => c.StartsWith("UpdateScore"));
 		}
 	}
 }

@@ -59,6 +59,25 @@ public class Tournament8Test
 	}
 
 	[Fact]
+	public void AMatchWhoseClockRanOutTakesNoMoreTaps()
+	{
+		using (Game game = new Game(DATA))
+		{
+			Random.InitState(8);
+			game.Enter(2);
+			Transform grid = game.Find("Canvas/Board/Grid").transform;
+			Until(game, () => grid.GetChild(0).GetComponent<Button>().enabled);
+			int[] players = Enumerable.Range(0, grid.childCount).Where(i => grid.GetChild(i).GetChild(0).name == "Player").ToArray();
+			foreach (int i in players.Take(3)) game.Run("click Canvas/Board/Grid/#" + i);
+			Until(game, () => game.Text("Canvas/GamePanel/timer") == "0:0");
+			game.Run("click Canvas/Board/Grid/#" + players[3]);
+			Until(game, () => game.Find("Canvas/Popup").activeSelf);
+			Assert.Equal("YOU MISSED!", game.Text("Canvas/Popup/English Text"));
+			Assert.Equal(new Color32(240, 0, 0, 255), (Color32)game.Find("Canvas/Dots/dot1").GetComponent<Image>().color);
+		}
+	}
+
+	[Fact]
 	public void PlayersNeverStandSideBySideAndReachEveryRowAndColumn()
 	{
 		using (Game game = new Game(DATA))

@@ -24,8 +24,8 @@ public class AngryFan_PlayerController : MonoBehaviour
             return;
         }
         flyingTime += Time.deltaTime;
-        // Once every target is down the end popup has taken over; there is no shot left to end.
-        if (flyingTime >= flightTime && AngryFan_Controller.instance.numberOfTargets > 0)
+        // Every target down, the shot ends at once: the end popup strips this script off a waiting ball.
+        if (flyingTime >= flightTime || AngryFan_Controller.instance.numberOfTargets <= 0)
         {
             shotEnded = true;
             // Untagged, the spent ball leaving the field later does not end a second shot in Resetter.

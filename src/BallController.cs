@@ -19,7 +19,10 @@ public class BallController : MonoBehaviour
             return;
         }
         state = State.UserPulling;
+        // On the sling, where the arming animation leaves it; the camera back there too.
+        transform.position = AngryFan_Controller.instance.catapult.position;
         Resetter.instance.StoppingCameraMovement();
+        ProjectileFollow.instance.ResettingCamera();
     }
 
     void OnMouseDrag()

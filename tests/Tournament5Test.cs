@@ -35,9 +35,9 @@ public class Tournament5Test
 			Shoot(game, "Ball2");
 			game.Find("Structure(Clone)/Plank1").GetComponent<Rigidbody2D>().velocity = new Vector2(0, -15);
 			game.Run("hit Structure(Clone)/Target2 Structure(Clone)/Plank1", "exit Field Balls/Ball2", "wait 0.5");
-			Assert.Null(game.Find("Balls/Ball2"));
 			Assert.True(game.Find("Canvas/CityComplete").activeSelf);
 			game.Run("wait 6");
+			Assert.Null(game.Find("Balls/Ball2"));
 			Assert.Equal("1362", game.Text("Canvas/EndPopup/score"));
 			Assert.Contains("UpdateScore 1362,2,9999,1362,0,0,0,0,0,0,5", game.host.hostCalls);
 			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 5 AND CityID = 2"));
@@ -54,6 +54,19 @@ public class Tournament5Test
 			Assert.Equal("0", game.Text("Canvas/EndPopup/score"));
 			Assert.True(game.Find("Canvas/EndPopup/lose").activeSelf);
 			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 5 AND CityID = 2"));
+		}
+	}
+
+	[Fact]
+	public void TheBallThatTakesTheLastTargetAndStaysInTheFieldIsSpentForTheBonus()
+	{
+		using (Game game = new Game("Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,5,1,https://example.com/app"))
+		{
+			game.Enter(1);
+			game.Run("wait 6");
+			Shoot(game, "Ball1");
+			game.Run("hit Structure(Clone)/Target1 Balls/Ball1", "wait 8");
+			Assert.Equal("580", game.Text("Canvas/EndPopup/score"));
 		}
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Added to each armed ball: once the ball has flown flightTime seconds and is still in the field,
-/// the shot ends (next ball armed, this one removed, camera reset).
+/// or once every target is down, the shot ends (next ball armed, this one removed, camera reset).
 /// </summary>
 public class AngryFan_PlayerController : MonoBehaviour
 {
@@ -24,7 +24,7 @@ public class AngryFan_PlayerController : MonoBehaviour
             return;
         }
         flyingTime += Time.deltaTime;
-        // Every target down, the shot ends at once: the end popup strips this script off a waiting ball.
+        // Not waiting out the flight once every target is down: the end popup strips this script.
         if (flyingTime >= flightTime || AngryFan_Controller.instance.numberOfTargets <= 0)
         {
             shotEnded = true;

@@ -34,7 +34,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour target;
 			public string method;
-			public float at, repeat;
+			public float at;
 		}
 
 		/// <summary>A fresh engine: empty scene, time at 0, no input, PlayerPrefs reread.</summary>
@@ -337,7 +337,7 @@ namespace UnityEngine
 					{
 						if (m.awoken) Call(m, "OnDestroy", null);
 						StopCoroutines(m, c => true);
-						CancelInvokes(m, null);
+						CancelInvokes(m);
 					}
 				});
 				Walk(go, g =>
@@ -357,7 +357,7 @@ namespace UnityEngine
 				if (mb.awoken && mb.enabledFlag && mb.owner.activeInHierarchy) Call(mb, "OnDisable", null);
 				if (mb.awoken) Call(mb, "OnDestroy", null);
 				StopCoroutines(mb, c => true);
-				CancelInvokes(mb, null);
+				CancelInvokes(mb);
 			}
 			comp.destroyed = true;
 			comp.owner.components.Remove(comp);
@@ -372,7 +372,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, root = routine, methodName = name };
+			Coroutine c = new Coroutine { owner = owner, methodName = name };
 			c.stack.Push(routine);
 			coroutines.Add(c);
 			Step(c);
@@ -435,19 +435,14 @@ namespace UnityEngine
 
 		// ---- Invoke ----
 
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour target, string method, float time)
 		{
-			invokes.Add(new Invocation { target = target, method = method, at = Time.time + time, repeat = repeat });
+			invokes.Add(new Invocation { target = target, method = method, at = Time.time + time });
 		}
 
-		internal static void CancelInvokes(MonoBehaviour target, string method)
+		internal static void CancelInvokes(MonoBehaviour target)
 		{
-			invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Any(i => i.target == (object)target && i.method == method);
+			invokes.RemoveAll(i => i.target == (object)target);
 		}
 
 		static void RunInvokes()
@@ -455,15 +450,14 @@ namespace UnityEngine
 			foreach (Invocation i in invokes.ToList())
 			{
 				if (i.at > Time.time) continue;
-				if (i.repeat > 0) i.at += i.repeat;
-				else invokes.Remove(i);
+				invokes.Remove(i);
 				if (!i.target.destroyed && i.target.owner.activeInHierarchy) Call(i.target, i.method, null);
 			}
 		}
 
 		// ---- Instantiate ----
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
@@ -477,7 +471,6 @@ namespace UnityEngine
 			}
 			finally { building--; }
 			copy.name = source.name + "(Clone)";
-			if (parent != null) copy.transform.SetParent(parent, false);
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			if (!Building && copy.activeInHierarchy) WakeTree(copy);

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get { return inFixed ? fixedDeltaTime : scaledDelta; } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get { return Engine.frameCount; } }
 
 		internal static void Advance(float dt)
 		{
@@ -35,17 +34,16 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 		public int tapCount;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow, Mouse0 }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -56,7 +54,6 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get; set; }
 		public static Vector3 acceleration { get; set; }
 		public static bool multiTouchEnabled { get; set; }
-		public static bool touchSupported { get { return true; } }
 
 		public static int touchCount { get { return finger.HasValue ? 1 : 0; } }
 		public static Touch GetTouch(int index)
@@ -64,13 +61,7 @@ namespace UnityEngine
 			if (index != 0 || !finger.HasValue) throw new ArgumentException("Index out of bounds.");
 			return finger.Value;
 		}
-		public static Touch[] touches { get { return finger.HasValue ? new[] { finger.Value } : new Touch[0]; } }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
 
 		// The host's side: the first finger and keys, seen by the game in the next frame.
 		public static void TouchAt(Vector2 position) { fingerTarget = position; }
@@ -141,7 +132,7 @@ namespace UnityEngine
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
@@ -150,7 +141,6 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		public static void LoadLevel(string name) { Engine.RequestScene(name); }
 		public static void OpenURL(string url) { if (Engine.UrlOpened != null) Engine.UrlOpened(url); }
-		public static void Quit() { }
 	}
 
 	/// <summary>Kept in a file in persistentDataPath, written by Save.</summary>
@@ -182,12 +172,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v; int i; return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-		public static float GetFloat(string key) { string v; float f; return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : 0; }
-		public static void SetFloat(string key, float value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
-		public static string GetString(string key) { string v; return Values.TryGetValue(key, out v) ? v : ""; }
-		public static void SetString(string key, string value) { Values[key] = value; }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
@@ -201,8 +185,6 @@ namespace UnityEngine
 		public byte[] bytes;
 		public string error;
 		public string url;
-		public bool isDone { get { return true; } }
-		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 
 		public WWW(string url)
 		{
@@ -215,7 +197,7 @@ namespace UnityEngine
 		public static string EscapeURL(string s) { return System.Net.WebUtility.UrlEncode(s); }
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log, Exception }
 
 	public static class Debug
 	{
@@ -224,13 +206,7 @@ namespace UnityEngine
 			if (Engine.Logged != null) Engine.Logged(type, message == null ? "Null" : message.ToString());
 		}
 		public static void Log(object message) { Emit(LogType.Log, message); }
-		public static void Log(object message, Object context) { Emit(LogType.Log, message); }
-		public static void LogWarning(object message) { Emit(LogType.Warning, message); }
 		public static void LogError(object message) { Emit(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Emit(LogType.Error, message); }
-		public static void LogException(Exception e) { Emit(LogType.Exception, e); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class Physics
@@ -238,13 +214,8 @@ namespace UnityEngine
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 	}
 
-	public static class Physics2D
-	{
-		public static Vector2 gravity = new Vector2(0, -9.81f);
-	}
-
 	/// <summary>The Android bridge: every call on the current activity goes to the host.</summary>
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		protected string className;
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
@@ -257,7 +228,6 @@ namespace UnityEngine
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(className + "." + fieldName);
 			return default(T);
 		}
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject

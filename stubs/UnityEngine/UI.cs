@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 	{
 		List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
@@ -28,9 +27,7 @@ namespace UnityEngine.Events
 
 namespace UnityEngine
 {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public class Font : Object { }
+	public enum TextAnchor { MiddleLeft, MiddleCenter, LowerLeft }
 }
 
 namespace UnityEngine.UI
@@ -39,7 +36,6 @@ namespace UnityEngine.UI
 	{
 		public Color color = Color.white;
 		public Material material;
-		public bool raycastTarget = true;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 	}
 
@@ -48,20 +44,13 @@ namespace UnityEngine.UI
 		public string text = "";
 		public int fontSize = 14;
 		public TextAnchor alignment;
-		public Font font;
-		public FontStyle fontStyle;
 	}
 
 	public class Image : Graphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
-		public Type type;
 		public float fillAmount = 1;
-		public bool preserveAspect;
 	}
-
-	public class RawImage : Graphic { public Texture texture; }
 
 	public class Selectable : Behaviour
 	{
@@ -79,13 +68,8 @@ namespace UnityEngine.UI
 
 	public class GridLayoutGroup : LayoutGroup
 	{
-		public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-		public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
-		public enum Axis { Horizontal, Vertical }
+		public enum Constraint { FixedColumnCount }
 		public Constraint constraint;
 		public int constraintCount = 2;
-		public Vector2 cellSize = new Vector2(100, 100), spacing;
-		public Corner startCorner;
-		public Axis startAxis;
 	}
 }

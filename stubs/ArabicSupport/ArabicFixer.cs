@@ -22,9 +22,6 @@ namespace ArabicSupport
 			"\u0641\uFED1\uFED2\uFED3\uFED4", "\u0642\uFED5\uFED6\uFED7\uFED8", "\u0643\uFED9\uFEDA\uFEDB\uFEDC",
 			"\u0644\uFEDD\uFEDE\uFEDF\uFEE0", "\u0645\uFEE1\uFEE2\uFEE3\uFEE4", "\u0646\uFEE5\uFEE6\uFEE7\uFEE8",
 			"\u0647\uFEE9\uFEEA\uFEEB\uFEEC", "\u0648\uFEED\uFEEE", "\u0649\uFEEF\uFEF0", "\u064A\uFEF1\uFEF2\uFEF3\uFEF4",
-			// Persian: peh, tcheh, jeh, keheh, gaf, farsi yeh (Presentation Forms-A).
-			"\u067E\uFB56\uFB57\uFB58\uFB59", "\u0686\uFB7A\uFB7B\uFB7C\uFB7D", "\u0698\uFB8A\uFB8B",
-			"\u06A9\uFB8E\uFB8F\uFB90\uFB91", "\u06AF\uFB92\uFB93\uFB94\uFB95", "\u06CC\uFBFC\uFBFD\uFBFE\uFBFF",
 		};
 		static readonly Dictionary<char, string> Forms = new Dictionary<char, string>();
 		// Alef variant -> isolated lam-alef ligature (the final form is the next code point).
@@ -32,7 +29,6 @@ namespace ArabicSupport
 		{
 			{ '\u0622', '\uFEF5' }, { '\u0623', '\uFEF7' }, { '\u0625', '\uFEF9' }, { '\u0627', '\uFEFB' },
 		};
-		const char Tatweel = '\u0640';
 
 		static ArabicFixer()
 		{
@@ -46,34 +42,27 @@ namespace ArabicSupport
 			foreach (char c in str) arabic |= IsArabicLetter(c);
 			if (!arabic) return str;
 			var chars = new List<char>();
-			foreach (char c in str) if (showTashkeel || !IsMark(c)) chars.Add(c);
+			foreach (char c in str) if (!IsMark(c)) chars.Add(c);
 
-			// Shape, in logical order, into units: one base character plus the marks that follow it.
-			var units = new List<string>();
+			// Shape, in logical order, into units: one character each, a lam-alef ligature for two.
+			var units = new List<char>();
 			int swallowed = -1;
 			for (int i = 0; i < chars.Count; i++)
 			{
 				char c = chars[i];
 				if (i == swallowed) continue;
-				if (IsMark(c))
-				{
-					if (units.Count > 0) units[units.Count - 1] += c;
-					else units.Add(c.ToString());
-					continue;
-				}
-				int p = Neighbour(chars, i, -1), n = Neighbour(chars, i, 1);
+				int p = i - 1, n = i + 1;
 				bool joinsPrev = p >= 0 && JoinsNext(chars[p]) && JoinsPrev(c);
 				char ligature;
-				if (c == '\u0644' && n >= 0 && LamAlef.TryGetValue(chars[n], out ligature))
+				if (c == '\u0644' && n < chars.Count && LamAlef.TryGetValue(chars[n], out ligature))
 				{
-					units.Add(((char)(ligature + (joinsPrev ? 1 : 0))).ToString());
+					units.Add((char)(ligature + (joinsPrev ? 1 : 0)));
 					swallowed = n;
 					continue;
 				}
-				bool joinsNext = n >= 0 && JoinsNext(c) && JoinsPrev(chars[n]);
+				bool joinsNext = n < chars.Count && JoinsNext(c) && JoinsPrev(chars[n]);
 				if (Forms.ContainsKey(c)) c = Forms[c][joinsPrev ? (joinsNext ? 3 : 1) : (joinsNext ? 2 : 0)];
-				else if (useHinduNumbers && c >= '0' && c <= '9') c = (char)('\u0660' + (c - '0'));
-				units.Add(c.ToString());
+				units.Add(c);
 			}
 
 			// Units in a left-to-right run: Latin letters, digits, and neutrals lying between two of them.
@@ -101,22 +90,14 @@ namespace ArabicSupport
 			return sb.ToString();
 		}
 
-		// Nearest non-mark character before (step -1) or after (step 1) index i, or -1.
-		static int Neighbour(List<char> chars, int i, int step)
-		{
-			for (i += step; i >= 0 && i < chars.Count; i += step)
-				if (!IsMark(chars[i])) return i;
-			return -1;
-		}
-
 		static bool JoinsPrev(char c)
 		{
-			return c == Tatweel || Forms.ContainsKey(c) && Forms[c].Length > 1;
+			return Forms.ContainsKey(c) && Forms[c].Length > 1;
 		}
 
 		static bool JoinsNext(char c)
 		{
-			return c == Tatweel || Forms.ContainsKey(c) && Forms[c].Length > 2;
+			return Forms.ContainsKey(c) && Forms[c].Length > 2;
 		}
 
 		// Harakat and other Arabic combining marks.
@@ -133,11 +114,11 @@ namespace ArabicSupport
 				|| c >= '\uFB50' && c <= '\uFDFF' || c >= '\uFE70' && c <= '\uFEFF');
 		}
 
-		// 'R' for Arabic letters (tatweel included), 'L' for other letters and all digits, 'N' otherwise.
-		static char Kind(string unit)
+		// 'R' for Arabic letters, 'L' for other letters and all digits, 'N' otherwise.
+		static char Kind(char unit)
 		{
-			if (IsArabicLetter(unit[0])) return 'R';
-			return char.IsLetterOrDigit(unit, 0) ? 'L' : 'N';
+			if (IsArabicLetter(unit)) return 'R';
+			return char.IsLetterOrDigit(unit) ? 'L' : 'N';
 		}
 	}
 }

@@ -90,8 +90,8 @@ public class MyQueries : MonoBehaviour {
 		DBManager.instance.db.Execute("UPDATE Tournaments SET TournamentScore = ?1 WHERE TournamentID = ?2", score, tournamentID);
 	}
 
-	//SQLite gives integers as long, and NULL as null (read as 0)
+	//SQLite gives integers as long
 	int ToInt(object value){
-		return value == null ? 0 : System.Convert.ToInt32(value);
+		return System.Convert.ToInt32(value);
 	}
 }

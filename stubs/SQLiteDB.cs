@@ -8,19 +8,12 @@ public class SQLiteDB
 {
 	private SqliteConnection connection;
 
-	// Opens an existing database file for reading and writing; a missing or broken file throws.
+	// Opens an existing database file for reading and writing; a missing file throws.
 	public void Open(string filename)
 	{
 		var builder = new SqliteConnectionStringBuilder { DataSource = filename, Mode = SqliteOpenMode.ReadWrite, Pooling = false };
-		var conn = new SqliteConnection(builder.ToString());
-		conn.Open();
-		using (var check = conn.CreateCommand())
-		{
-			check.CommandText = "SELECT count(*) FROM sqlite_master";
-			check.ExecuteScalar();
-		}
-		connection?.Dispose();
-		connection = conn;
+		connection = new SqliteConnection(builder.ToString());
+		connection.Open();
 	}
 
 	// Runs a statement that returns no rows; gives the number of rows changed.
@@ -30,7 +23,7 @@ public class SQLiteDB
 			return command.ExecuteNonQuery();
 	}
 
-	// Runs a query; each row is its column values in order (integers come back as long, NULL as null).
+	// Runs a query; each row is its column values in order (integers come back as long).
 	public List<object[]> Query(string sql, params object[] values)
 	{
 		var rows = new List<object[]>();
@@ -41,8 +34,6 @@ public class SQLiteDB
 			{
 				var row = new object[reader.FieldCount];
 				reader.GetValues(row);
-				for (int i = 0; i < row.Length; i++)
-					if (row[i] is DBNull) row[i] = null;
 				rows.Add(row);
 			}
 		}
@@ -51,8 +42,6 @@ public class SQLiteDB
 
 	private SqliteCommand Command(string sql, object[] values)
 	{
-		if (connection == null)
-			throw new InvalidOperationException("SQLiteDB: the database is not open");
 		var command = connection.CreateCommand();
 		command.CommandText = sql;
 		for (int i = 0; i < values.Length; i++)

@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The game's database queries, all through DBManager.instance.db. Lists come back ordered by
-/// their 1-based ID, as RTS_GameManager reads them by ID-1.
+/// The game's database queries, all through DBManager.instance.db. Tournaments and teams come back
+/// ordered by their 1-based ID, cities and matches by the 1-based city index (MyIndex, CityID), as
+/// RTS_GameManager reads them by ID-1 and index-1.
 /// </summary>
 public class MyQueries : MonoBehaviour {
 

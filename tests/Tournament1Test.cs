@@ -49,8 +49,8 @@ public class Tournament1Test
 				Assert.True(game.Find("Canvas/EndPopup/" + play.child).activeSelf);
 				Assert.Equal(play.title, game.Text("Canvas/EndPopup/title_EN"));
 				Assert.Equal(play.score + " " + play.best + " 300", game.Text("Canvas/EndPopup/score") + " " + game.Text("Canvas/EndPopup/best") + " " + game.Text("Canvas/EndPopup/required"));
-				Assert.Equal(play.best, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 1 AND CityID = 1"));
-				Assert.Equal(play.total, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = 1"));
+				Assert.Equal(play.best, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 1, 1));
+				Assert.Equal(play.total, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = $1", 1));
 				Assert.Equal(play.calls, game.host.hostCalls.Count);
 				game.Run("click Canvas/EndPopup/Rematch", "wait 0.1");
 			}

@@ -38,7 +38,7 @@ public class Tournament2Test
 
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal(total.ToString(), game.Text("Canvas/EndPopup/score"));
-			Assert.Equal(total, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 2 AND CityID = 1"));
+			Assert.Equal(total, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 2, 1));
 			string green = new Color32(0, 162, 4, 255).ToString(), red = new Color32(240, 0, 0, 255).ToString();
 			Assert.Equal(new[] { green, green, red, red, red }, new[] { Dot(game, 1), Dot(game, 2), Dot(game, 3), Dot(game, 4), Dot(game, 5) });
 			Assert.Equal(new[] { "goal", "goal", "target_hit", "missed", "missed", "missed" }, Camera.main.audio.played.ConvertAll(c => c.name).FindAll(n => n != "ball_shot"));

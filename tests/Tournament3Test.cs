@@ -44,7 +44,7 @@ public class Tournament3Test
 			Assert.True(FootballMaze_Controller.instance.isGameOver);
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal(score.ToString(), game.Text("Canvas/EndPopup/score"));
-			Assert.Equal(score, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 3 AND CityID = 1"));
+			Assert.Equal(score, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 3, 1));
 		}
 	}
 
@@ -61,7 +61,7 @@ public class Tournament3Test
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			int score = int.Parse(game.Text("Canvas/EndPopup/score"));
 			Assert.True(score >= 100);
-			Assert.Equal(score, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = 3"));
+			Assert.Equal(score, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = $1", 3));
 			Assert.StartsWith("UpdateScore " + score + ",1," + score + ",", game.host.hostCalls.Last());
 		}
 	}

@@ -38,7 +38,7 @@ public class Tournament4Test
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal("70", game.Text("Canvas/EndPopup/score"));
 			Assert.Contains("UpdateScore 70,1,70,0,0,0,0,0,0,0,4", game.host.hostCalls);
-			Assert.Equal(70, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 4 AND CityID = 1"));
+			Assert.Equal(70, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 4, 1));
 
 			game.Run("click Canvas/EndPopup/Rematch", "wait 0.1", "click Canvas/TapToStart", "wait 0.5", "hit Ball Ground", "wait 0.5");
 			Assert.Equal("FlappyBall", game.host.scenes[game.host.scenes.Count - 1]);

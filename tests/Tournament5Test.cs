@@ -40,7 +40,7 @@ public class Tournament5Test
 			game.Run("wait 6");
 			Assert.Equal("1362", game.Text("Canvas/EndPopup/score"));
 			Assert.Contains("UpdateScore 1362,2,9999,1362,0,0,0,0,0,0,5", game.host.hostCalls);
-			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 5 AND CityID = 2"));
+			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 5, 2));
 
 			// Again, all five balls leave the field with both targets standing: no bonus, the city is lost.
 			game.Run("click Canvas/EndPopup/Rematch", "wait 0.5");
@@ -53,7 +53,7 @@ public class Tournament5Test
 			Assert.False(game.Find("Canvas/CityComplete").activeSelf);
 			Assert.Equal("0", game.Text("Canvas/EndPopup/score"));
 			Assert.True(game.Find("Canvas/EndPopup/lose").activeSelf);
-			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 5 AND CityID = 2"));
+			Assert.Equal(1362, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 5, 2));
 		}
 	}
 }

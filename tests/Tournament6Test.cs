@@ -43,7 +43,7 @@ public class Tournament6Test
 			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal(m.Score.ToString(), game.Text("Canvas/EndPopup/score"));
-			Assert.Equal(m.Score, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 6 AND CityID = 1"));
+			Assert.Equal(m.Score, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 6, 1));
 		}
 	}
 

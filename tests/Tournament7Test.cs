@@ -29,7 +29,7 @@ public class Tournament7Test
 			Assert.Equal("0:0", game.Text("Canvas/GamePanel/timer"));
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal("199", game.Text("Canvas/EndPopup/score"));
-			Assert.Equal(199, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 7 AND CityID = 2"));
+			Assert.Equal(199, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 7, 2));
 		}
 	}
 }

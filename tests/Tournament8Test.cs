@@ -54,7 +54,7 @@ public class Tournament8Test
 			Assert.True(game.Find("Canvas/EndPopup").activeSelf);
 			Assert.Equal(total.ToString(), game.Text("Canvas/EndPopup/score"));
 			Assert.Equal(total.ToString(), game.Text("Canvas/GamePanel/score"));
-			Assert.Equal(total, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = 8 AND CityID = 2"));
+			Assert.Equal(total, game.Query("SELECT HightScore FROM Matches WHERE TournamentID = $1 AND CityID = $2", 8, 2));
 		}
 	}
 

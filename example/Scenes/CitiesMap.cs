@@ -40,6 +40,7 @@ static partial class Scenes
 		{
 			GameObject teamMap = Build.UI(m == 0 ? "Map" : "Team" + m + "Map", panel, typeof(CanvasGroup));
 			Build.Img("path", teamMap).gameObject.AddComponent<CanvasGroup>();
+			if (m > 0) teamMap.transform.Find("path").GetComponent<Image>().color = map.lockedCityColor;
 			map.teamMaps.Add(teamMap);
 		}
 		// Six shared cities on the map, then the two of each team on its route.

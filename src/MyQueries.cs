@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The game's database queries, all through DBManager.instance.db. Lists come back ordered by
-/// their 1-based ID, as RTS_GameManager reads them by ID-1.
+/// The game's database queries, all through DBManager.instance.db. Tournaments and teams come back
+/// ordered by their 1-based ID, cities and matches by the 1-based city index (MyIndex, CityID), as
+/// RTS_GameManager reads them by ID-1 and index-1.
 /// </summary>
 public class MyQueries : MonoBehaviour {
 
@@ -90,8 +91,8 @@ public class MyQueries : MonoBehaviour {
 		DBManager.instance.db.Execute("UPDATE Tournaments SET TournamentScore = ?1 WHERE TournamentID = ?2", score, tournamentID);
 	}
 
-	//SQLite gives integers as long, and NULL as null (read as 0)
+	//SQLite gives integers as long
 	int ToInt(object value){
-		return value == null ? 0 : System.Convert.ToInt32(value);
+		return System.Convert.ToInt32(value);
 	}
 }

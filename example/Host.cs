@@ -29,7 +29,7 @@ public class Host
 		print("persistent folder: " + persistentFolder);
 		Engine.Logged = (type, message) =>
 		{
-			if (type != LogType.Error && type != LogType.Exception) return;
+			if (type != LogType.Error) return;
 			errors.Add(message);
 			print("error: " + message);
 		};

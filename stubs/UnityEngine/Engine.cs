@@ -80,7 +80,6 @@ namespace UnityEngine
 		/// <summary>Runs a builder that makes objects; they wake only once it is done.</summary>
 		public static void Build(Action builder)
 		{
-			int before = roots.Count;
 			building++;
 			try { builder(); }
 			finally { building--; }

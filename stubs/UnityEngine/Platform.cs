@@ -197,7 +197,7 @@ namespace UnityEngine
 		public static string EscapeURL(string s) { return System.Net.WebUtility.UrlEncode(s); }
 	}
 
-	public enum LogType { Error, Log, Exception }
+	public enum LogType { Error, Log }
 
 	public static class Debug
 	{

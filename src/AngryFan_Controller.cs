@@ -117,10 +117,12 @@ public class AngryFan_Controller : MonoBehaviour {
 	{
 		numberOfTargets --;
 		// Clearing the last target with balls in hand turns on the bonus loop in OpeningEndPopup.
+		// With no balls left, RemoveBallIcon has already started the end, which starts over here.
 		if (numberOfTargets <= 0 && ballsRemaining == 0) {
 			cityCompletePanel.SetActive (true);
 			canvasAlpha = true;
 			addingNewScore = false;
+			StopCoroutine ("OpeningEndPopup");
 			StartCoroutine ("OpeningEndPopup");
 		} else if(numberOfTargets <= 0 && ballsRemaining != 0) {
 			cityCompletePanel.SetActive (true);

@@ -35,7 +35,7 @@ public class PlankCollision : MonoBehaviour
             // A ball hit scores 3 even when it also destroys the plank.
             AngryFan_Controller.instance.UpdateScore(3);
         }
-        if(col.gameObject.tag!="Gound2" || col.gameObject.tag !="Gound")
+        else if(col.gameObject.tag!="Gound2" && col.gameObject.tag !="Gound")
         {
             float Projectile_Mass = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
             if (gameObject.GetComponent<SpriteRenderer>().sprite != null && transform.childCount != 0)

@@ -213,9 +213,8 @@ public class PlayerControl : MonoBehaviour
 				extrascore = (1.2f - collision.gameObject.GetComponent<BallScript>().timeScoreAdding)*20f*TinyGoalieManager.Instance.Difficulty;
 			}
 			StopCoroutine("DisplayScorePoint");
-			// The popup shows the fractional bonus plus the base, but only (int)extrascore is
-			// added to the score.
-			StartCoroutine("DisplayScorePoint",(extrascore+(10*TinyGoalieManager.Instance.Multiplication)));
+			// The popup shows the whole points added: the base plus (int)extrascore.
+			StartCoroutine("DisplayScorePoint",(int)(extrascore+(10*TinyGoalieManager.Instance.Multiplication)));
 			
 			TinyGoalieManager.Instance.AddScore((int)extrascore);
 			

@@ -69,4 +69,40 @@ public class Tournament5Test
 			Assert.Equal("580", game.Text("Canvas/EndPopup/score"));
 		}
 	}
+
+	[Fact]
+	public void APlankThatTakesTheLastTargetAfterTheLastBallOpensTheEndPopupOnce()
+	{
+		using (Game game = new Game("Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,5,1,https://example.com/app"))
+		{
+			game.Enter(1);
+			game.Run("wait 6");
+			for (int i = 1; i <= 5; i++)
+			{
+				Shoot(game, "Ball" + i);
+				game.Run("exit Field Balls/Ball" + i);
+			}
+			game.Find("Structure(Clone)/Plank1").GetComponent<Rigidbody2D>().velocity = new Vector2(0, -15);
+			game.Run("wait 1", "hit Structure(Clone)/Target1 Structure(Clone)/Plank1", "wait 5");
+			Assert.Equal("802", game.Text("Canvas/EndPopup/score"));
+			Assert.Single(game.host.hostCalls, c => c.StartsWith("UpdateScore"));
+			Assert.Equal(802, game.Query("SELECT TournamentScore FROM Tournaments WHERE TournamentID = $1", 5));
+		}
+	}
+
+	[Fact]
+	public void ABallHitTakesAPlanksHealthOnce()
+	{
+		using (Game game = new Game("Tester,1,0,0,1,1,0,0,0,0,0,0,0,0,5,1,https://example.com/app"))
+		{
+			game.Enter(1);
+			game.Run("wait 6");
+			Shoot(game, "Ball1");
+			// Speed 3 takes 30 of the plank's 40.
+			game.Find("Balls/Ball1").GetComponent<Rigidbody2D>().velocity = new Vector2(3, 0);
+			game.Run("hit Structure(Clone)/Plank1 Balls/Ball1");
+			Assert.NotNull(game.Find("Structure(Clone)/Plank1"));
+			Assert.Equal("3", game.Text("Canvas/GamePanel/score"));
+		}
+	}
 }

@@ -133,12 +133,14 @@ namespace UnityEngine
 			return m;
 		}
 
-		/// <summary>Calls a method by name; an exception is logged and the frame goes on.</summary>
-		internal static object Invoke(MonoBehaviour target, string name, object[] args)
+		/// <summary>Calls a method by name; an exception is logged and the frame goes on. A message's
+		/// values are converted to the parameters' types; a coroutine's value goes as it is, as
+		/// reflection takes it.</summary>
+		internal static object Invoke(MonoBehaviour target, string name, object[] args, bool convert = true)
 		{
 			MethodInfo m = Find(target.GetType(), name, args == null ? 0 : args.Length);
 			if (m == null) return null;
-			object[] pass = m.GetParameters().Length == 0 ? null : args.Select((a, i) => Convert(a, m.GetParameters()[i].ParameterType)).ToArray();
+			object[] pass = m.GetParameters().Length == 0 ? null : args.Select((a, i) => convert ? Convert(a, m.GetParameters()[i].ParameterType) : a).ToArray();
 			try { return m.Invoke(target, pass); }
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 			catch (ArgumentException e) { LogException(e); }

@@ -192,7 +192,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			IEnumerator routine = Engine.Invoke(this, methodName, value == null ? null : new object[] { value }) as IEnumerator;
+			IEnumerator routine = Engine.Invoke(this, methodName, value == null ? null : new object[] { value }, false) as IEnumerator;
 			return routine == null ? null : Engine.StartCoroutine(this, routine, methodName);
 		}
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }

@@ -419,6 +419,9 @@ public class CitiesMap : MonoBehaviour
         CommonUI.how_To_Play_Menu = false;
         // Ends the Android activity and returns to the host app; javaObject is only set on
         // Android.
-        javaObject.Call("finishActivity");
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            javaObject.Call("finishActivity");
+        }
 	}
 }

@@ -18,7 +18,7 @@ public class ScreenRatio : MonoBehaviour {
 	//Methods
 	public static bool isiPad(){
 		// 4:3 screens, e.g. 1024/768 = 1.33, count as iPad; false before Start runs.
-		if(ratio.ToString("0.00") == "1.33"){
+		if(ratio.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) == "1.33"){
 			return true;
 		}
 		else{

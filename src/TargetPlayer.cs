@@ -15,7 +15,8 @@ public class TargetPlayer : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D col)
     {
-        if (col.gameObject.GetComponent<Rigidbody2D>() == null)
+        // A target killed earlier this step is disabled, waiting for its Destroy at frame end.
+        if (col.gameObject.GetComponent<Rigidbody2D>() == null || !enabled)
         {
             return;
         }
@@ -70,6 +71,7 @@ public class TargetPlayer : MonoBehaviour
     void PlayerElements()
     {
         transform.GetComponent<ParticleSystem>().Play();
+        enabled = false;
         AngryFan_Controller.instance.DecreaseCharacterNumber();
         Destroy(gameObject);
     }

@@ -245,7 +245,7 @@ public class TinyGoalieManager : MonoBehaviour {
 		if (tinygoalieSeconds <= 0 && tinygoalieMilliSeconds <= 0)
 		{
 			Game = false;
-			StopAllCoroutines();
+			StopCoroutine("StartMilliseconds");
 			Timer_Text.text = "0:0";
 	
 		}
@@ -330,7 +330,7 @@ public class TinyGoalieManager : MonoBehaviour {
 			float negativewiatbot = (float)streak/(float)(16 - RTS_GameManager.instance.GetSelectedCityID());
 			if (streak >= 32 - RTS_GameManager.instance.GetSelectedCityID())
 			{
-				negativewiatbot = 1;
+				negativewiatbot = 2;
 			}
 			negativewiatbot--;
 			
@@ -466,6 +466,7 @@ public class TinyGoalieManager : MonoBehaviour {
 		}
 		
 		MultiplicationText.text = "X"+Multiplication;
+		StopCoroutine("BarLerp");
 		StartCoroutine("BarLerp");
 	}
 	

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +21,26 @@ public class StartUpTest
 			Assert.Equal(3, gm.tournamentID);
 			Assert.Equal("https://example.com/app", gm.chosenLink);
 			Assert.Contains("CitiesMap", game.host.scenes);
+		}
+	}
+
+	[Fact]
+	public void AFourToThreeScreenIsAnIPadWhereADecimalCommaIsUsed()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Screen.width = 1024;
+		Screen.height = 768;
+		try
+		{
+			using (Game game = new Game())
+				Assert.True(ScreenRatio.isiPad());
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+			Screen.width = 1280;
+			Screen.height = 720;
 		}
 	}
 }

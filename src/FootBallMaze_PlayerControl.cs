@@ -178,8 +178,6 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 		swipeRecognizerVertical.gestureRecognizedEvent += ( r ) => {
 			if( r.completedSwipeDirection == TKSwipeDirection.Up )
 			{
-					StopCoroutine ("MoveLeft");
-					StopCoroutine ("MoveRight");
 					StopCoroutine ("MoveUp");
 					StopCoroutine ("MoveDown");
 					StartCoroutine ("MoveUp");
@@ -269,8 +267,6 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 			if(up == true)
 			{
 				CoutDebug("Up");
-				StopCoroutine ("MoveLeft");
-				StopCoroutine ("MoveRight");
 				StopCoroutine ("MoveUp");
 				StopCoroutine ("MoveDown");
 				StartCoroutine ("MoveUp");

@@ -28,7 +28,8 @@ public class Tournament3Test
 			Transform ball = game.Find("Ball").transform;
 			game.Run("wait 3", "touch 640 360", "touch 400 360", "touch end", "wait 1");
 			Assert.Equal(-4, ball.position.x, 2);
-			game.Run("touch 640 360", "touch 900 380", "touch end", "wait 1");
+			// A jump while the ball still changes lanes: it lands in the new lane all the same.
+			game.Run("touch 640 360", "touch 900 380", "touch end", "wait 0.05", "touch 640 360", "touch 650 600", "touch end", "wait 1");
 			Assert.Equal(0, ball.position.x, 2);
 
 			int score = int.Parse(game.Text("Canvas/GamePanel/score"));
@@ -73,7 +74,7 @@ public class Tournament3Test
 		{
 			game.Enter(1);
 			// 80 points: a TouchKit swipe, too short for the ball's own drag.
-			game.Run("send Ball Controls", "touch 640 360", "touch 560 360", "touch end", "wait 1");
+			game.Run("send Ball Controls", "touch 640 360", "touch 560 360", "touch end", "wait 0.05", "touch 640 360", "touch 640 440", "touch end", "wait 1");
 			Assert.Equal(0, game.Find("Ball").GetComponent<FootBallMaze_PlayerControl>().currentPosition);
 			Assert.Equal(-4, game.Find("Ball").transform.position.x, 2);
 		}

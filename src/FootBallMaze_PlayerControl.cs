@@ -233,6 +233,8 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 		bool left = false;
 		bool up =false;
 		bool down = false;
+		RightLeftDistance = 0;
+		UpDownDistance = 0;
 		
 
 

@@ -21,6 +21,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 	private Vector3 max;
 	private float power;
 	private float TimeTaken = 1;
+	private float trailTime;
 	
 	public bool isCurved;
 	public bool curveRight;
@@ -39,8 +40,9 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		Time.timeScale = 1;
 		// Setting gravity
 		Physics.gravity = new Vector3(0, -20.0F, 0);
-		// Local start position, restored by ReturnBall after every kick.
+		// Local start position and trail time, restored by ReturnBall after every kick.
 		footballPos = transform.localPosition;
+		trailTime = GetComponent<TrailRenderer> ().time;
 		positions = new List<Vector3>();
 	}
 
@@ -290,6 +292,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		rigidbody.velocity = Vector3.zero;
 		rigidbody.angularVelocity = Vector3.zero;
 		transform.localPosition = footballPos;
+		gameObject.GetComponent<TrailRenderer>().time = trailTime;
 		once = true;
 		FreeKick_Controller.instance.goals.SetActive (true);
 	}

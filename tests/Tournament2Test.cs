@@ -50,6 +50,17 @@ public class Tournament2Test
 	}
 
 	[Fact]
+	public void CitySevensDefendersWearTheTeamsCitySevenArt()
+	{
+		using (Game game = new Game("Tester,1,0,0,1,1,9999,9999,9999,9999,9999,9999,0,0,2,1,https://example.com/app"))
+		{
+			game.Enter(7);
+			foreach (Transform keeper in game.Find("Keepers").transform)
+				Assert.Equal("defender_city7_team1", keeper.GetComponent<SpriteRenderer>().sprite.name);
+		}
+	}
+
+	[Fact]
 	public void ALaterKickReadsItsOwnCurve()
 	{
 		using (Game game = new Game(DATA))

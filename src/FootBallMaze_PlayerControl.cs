@@ -178,8 +178,6 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 		swipeRecognizerVertical.gestureRecognizedEvent += ( r ) => {
 			if( r.completedSwipeDirection == TKSwipeDirection.Up )
 			{
-					StopCoroutine ("MoveLeft");
-					StopCoroutine ("MoveRight");
 					StopCoroutine ("MoveUp");
 					StopCoroutine ("MoveDown");
 					StartCoroutine ("MoveUp");
@@ -235,6 +233,8 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 		bool left = false;
 		bool up =false;
 		bool down = false;
+		RightLeftDistance = 0;
+		UpDownDistance = 0;
 		
 
 
@@ -269,8 +269,6 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 			if(up == true)
 			{
 				CoutDebug("Up");
-				StopCoroutine ("MoveLeft");
-				StopCoroutine ("MoveRight");
 				StopCoroutine ("MoveUp");
 				StopCoroutine ("MoveDown");
 				StartCoroutine ("MoveUp");

@@ -42,7 +42,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		Physics.gravity = new Vector3(0, -20.0F, 0);
 		// Local start position and trail time, restored by ReturnBall after every kick.
 		footballPos = transform.localPosition;
-		trailTime = GetComponent<TrailRenderer> ().time;
+		trailTime = gameObject.GetComponent<TrailRenderer> ().time;
 		positions = new List<Vector3>();
 	}
 

@@ -45,10 +45,7 @@ public class CitiesMap : MonoBehaviour
         // Set on every map load, so it applies to the tournament scenes loaded from here as well.
         Physics.gravity = new Vector3(0, -60, 0);
 
-        if (Application.platform == RuntimePlatform.WindowsPlayer)
-        {
-        }
-        else if (Application.platform == RuntimePlatform.Android)
+        if (Application.platform == RuntimePlatform.Android)
         {
             // Only these two exact 16:9 resolutions keep unit scale; every other Android screen
             // gets a stretched background.
@@ -138,7 +135,7 @@ public class CitiesMap : MonoBehaviour
 
     void UnlockMap()
     {
-        RTS_GameManager.instance.GetLatesValuesFromDatabase();
+        RTS_GameManager.instance.GetLatestValuesFromDatabase();
         tournamentName_txt.text = RTS_GameManager.instance.GetTournamentName();
 
         // A total of zero means nothing has been played yet, so the rank is left blank rather than
@@ -173,7 +170,7 @@ public class CitiesMap : MonoBehaviour
                 playAgainString = "إلعب مرة ثانية في أي مدينة عشان تحسن نتيجتك وترتيبك في البطولة";
             }
             // The English string also goes through ArabicFixer.
-            playingAgainText.GetComponent<Text>().text = ArabicFixer.Fix(playAgainString, false, false);
+            playingAgainText.text = ArabicFixer.Fix(playAgainString, false, false);
         }
 
         teamMaps[0].SetActive(true);
@@ -235,14 +232,14 @@ public class CitiesMap : MonoBehaviour
         StartCoroutine(AnimateCanvasGroupAlpha(map.transform.FindChild("path").gameObject, 2));
         // The offset selects the team's pair of city slots: team 1 uses cities[6..7] and team 2
         // uses cities[8..9].
-        int x = 0;
+        int teamOffset = 0;
         if (RTS_GameManager.instance.teamID == 1)
         {
-            x = 0;
+            teamOffset = 0;
         }
         else if (RTS_GameManager.instance.teamID == 2)
         {
-            x = 2;
+            teamOffset = 2;
         }
 
         for (int i = 6; i < 8; i++)
@@ -252,22 +249,22 @@ public class CitiesMap : MonoBehaviour
                 // The route joining city 6 to the team branch lights up once city 7 or later is
                 // unlocked.
                 map.transform.FindChild("path").gameObject.GetComponent<Image>().color = Color.white;
-                cities[i + x].transform.FindChild("dot").gameObject.GetComponent<Image>().color = new Color32(226, 0, 122, 255);
-                cities[i + x].transform.FindChild("text").gameObject.GetComponent<Text>().color = Color.white;
+                cities[i + teamOffset].transform.FindChild("dot").gameObject.GetComponent<Image>().color = new Color32(226, 0, 122, 255);
+                cities[i + teamOffset].transform.FindChild("text").gameObject.GetComponent<Text>().color = Color.white;
                 // Same rule as the shared cities: city 7's path is lit only when city 8 is
                 // unlocked too.
                 if (i < unlockedCityID - 1)
                 {
-                    cities[i + x].transform.FindChild("path").gameObject.GetComponent<Image>().color = Color.white;
+                    cities[i + teamOffset].transform.FindChild("path").gameObject.GetComponent<Image>().color = Color.white;
                 }
             }
             else
             {
-                cities[i + x].GetComponent<CityObject>().isOpen = false;
+                cities[i + teamOffset].GetComponent<CityObject>().isOpen = false;
             }
             if (i < 7)
             {
-                StartCoroutine(AnimateCanvasGroupAlpha(cities[i + x].transform.FindChild("path").gameObject, 2));
+                StartCoroutine(AnimateCanvasGroupAlpha(cities[i + teamOffset].transform.FindChild("path").gameObject, 2));
             }
         }
     }
@@ -337,8 +334,7 @@ public class CitiesMap : MonoBehaviour
                 // city name, then lock_AR[1].
                 lockedPopupMessage[1].text = ArabicFixer.Fix(lock_AR[0], false, false) + ArabicFixer.Fix(cityObj.cityNameAr, false, false) + ArabicFixer.Fix(lock_AR[1], false, false);
 
-                string backStr = "العودة";
-                backText.text = ArabicFixer.Fix(backStr, false, false);
+                backText.text = ArabicFixer.Fix("العودة", false, false);
             }
         }
 

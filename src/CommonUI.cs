@@ -83,7 +83,7 @@ public class CommonUI : MonoBehaviour
         }
 
         score_txt.text = "0";
-        cityName.text = RTS_GameManager.instance.GetSelectedCityName().ToString();
+        cityName.text = RTS_GameManager.instance.GetSelectedCityName();
 
         if (RTS_GameManager.instance.languageID == 1)
         {
@@ -100,9 +100,6 @@ public class CommonUI : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.Escape) && gamePopup.activeSelf)
         {
-            if (RTS_GameManager.instance.tournamentID == 1 && penaltyPopup.activeSelf == true)
-            {
-            }
             // Escape closes the quit popup first and returns to whichever popup sits under it,
             // pause or end.
             if (quitPopup.activeSelf == true && pausePopup.activeSelf == true)
@@ -174,7 +171,7 @@ public class CommonUI : MonoBehaviour
         score_endOfCity_txt.text = totalScore.ToString();
         // The stored high score is read before any update, so the comparisons below use the
         // previous best.
-        int x = MyQueries.instance.GetHighScore(RTS_GameManager.instance.tournamentID, RTS_GameManager.instance.GetSelectedCityID());
+        int previousHighScore = MyQueries.instance.GetHighScore(RTS_GameManager.instance.tournamentID, RTS_GameManager.instance.GetSelectedCityID());
         requiredScore_endOfCity_txt.text = RTS_GameManager.instance.GetRequiredScore().ToString();
         Animator anim = endPopup.GetComponent<Animator>();
         anim.enabled = true;
@@ -190,7 +187,7 @@ public class CommonUI : MonoBehaviour
             endOfCityTitle_EN.text = "You lost this city try to play again";
             //AR
             endOfCityTitle_AR.text = ArabicSupport.ArabicFixer.Fix(endOfCityTitlesAR[0], false, false);
-            if (totalScore > x)
+            if (totalScore > previousHighScore)
             {
                 MyQueries.instance.UpdateHighScore(RTS_GameManager.instance.tournamentID, RTS_GameManager.instance.GetSelectedCityID(), totalScore);
             }
@@ -229,7 +226,7 @@ public class CommonUI : MonoBehaviour
                 goToMapButton.sprite = goToMapButtonSprite;
                 // A replayed win equal to the old best still counts as a new high score and is
                 // added to the total again.
-                if (totalScore < x)
+                if (totalScore < previousHighScore)
                 {
                     //EN
                     endOfCityTitle_EN.text = "You didn't break your current score";
@@ -276,22 +273,22 @@ public class CommonUI : MonoBehaviour
         }
         // Comma-separated list: tournament total, city id, eight city high scores, then tournament
         // id. This needs at least 8 entries in myCities.
-        string x1 = newScore + "," + city + "," + score[0] + "," + score[1] + "," + score[2] + "," + score[3] + "," + score[4] + "," + score[5] + "," + score[6] + "," + score[7] + "," + RTS_GameManager.instance.tournamentID;
+        string scoresInfo = newScore + "," + city + "," + score[0] + "," + score[1] + "," + score[2] + "," + score[3] + "," + score[4] + "," + score[5] + "," + score[6] + "," + score[7] + "," + RTS_GameManager.instance.tournamentID;
         if (Application.platform == RuntimePlatform.Android)
         {
-            javaObject.Call("UpdateScore", x1);
+            javaObject.Call("UpdateScore", scoresInfo);
         }
     }
 
     IEnumerator UpdateBestScore()
     {
         yield return new WaitForSeconds(0.2f);
-        int sc = MyQueries.instance.GetHighScore(RTS_GameManager.instance.tournamentID, RTS_GameManager.instance.GetSelectedCityID());
+        int bestScore = MyQueries.instance.GetHighScore(RTS_GameManager.instance.tournamentID, RTS_GameManager.instance.GetSelectedCityID());
         yield return new WaitForSeconds(0.2f);
         // The popup is activated only after the best-score read, so it opens already holding the
         // updated value.
         endPopup.SetActive(true);
-        best_score_endOfCity_txt.text = sc.ToString();
+        best_score_endOfCity_txt.text = bestScore.ToString();
     }
 
     bool isGameInterrupted;
@@ -311,10 +308,6 @@ public class CommonUI : MonoBehaviour
         {
             PauseGame();
             isGameInterrupted = false;
-        }
-        else
-        {
-
         }
     }
 

@@ -19,7 +19,7 @@ public class HowToPlay : MonoBehaviour {
 		// tournamentID is 1-based, so sprites, colors and both string arrays need one entry per
 		// tournament, read at ID-1.
 		instructionImage.GetComponent<Image>().sprite = howToPlaySprites[RTS_GameManager.instance.tournamentID-1];
-		instructionText.GetComponent<Text>().color = textColor[RTS_GameManager.instance.tournamentID-1];
+		instructionText.color = textColor[RTS_GameManager.instance.tournamentID-1];
 	
 		//Alignment
 		if(RTS_GameManager.instance.tournamentID == 1 || RTS_GameManager.instance.tournamentID == 2 || RTS_GameManager.instance.tournamentID == 6){
@@ -37,10 +37,10 @@ public class HowToPlay : MonoBehaviour {
 			// Tournament 7 overrides any alignment set above; IDs not listed keep the Inspector
 			// alignment.
 			instructionText.alignment = TextAnchor.MiddleLeft;	
-			instructionText.GetComponent<Text>().fontSize = 26;	
+			instructionText.fontSize = 26;	
 		}
 		else{
-			instructionText.GetComponent<Text>().fontSize = 32;	
+			instructionText.fontSize = 32;	
 		}
 		
 		if(RTS_GameManager.instance.languageID == 1){
@@ -50,19 +50,18 @@ public class HowToPlay : MonoBehaviour {
 				playNowText[i].fontSize = 25;
 			}
 			
-			howToPlayText.GetComponent<Text>().text = "HOW TO PLAY";
-			instructionText.GetComponent<Text>().text=howToPlayString_EN[RTS_GameManager.instance.tournamentID-1];
+			howToPlayText.text = "HOW TO PLAY";
+			instructionText.text=howToPlayString_EN[RTS_GameManager.instance.tournamentID-1];
 		}
 		else if(RTS_GameManager.instance.languageID == 2){
 			for(int i=0;i<2;i++){
-				string tempString="خش معنا في اللعبة";	
-				playNowText[i].text = ArabicFixer.Fix(tempString,false, false);
+				playNowText[i].text = ArabicFixer.Fix("خش معنا في اللعبة",false, false);
 				playNowText[i].fontSize = 20;
 			}
 			// The Arabic title comes from CitiesMap.instance, which must exist here; other
 			// languageIDs leave all text unchanged.
-			howToPlayText.GetComponent<Text>().text = ArabicFixer.Fix(CitiesMap.instance.howToPlayTitle_Str,false, false);
-			instructionText.GetComponent<Text>().text = ArabicFixer.Fix(howToPlayString_AR[RTS_GameManager.instance.tournamentID-1],false, false);
+			howToPlayText.text = ArabicFixer.Fix(CitiesMap.instance.howToPlayTitle_Str,false, false);
+			instructionText.text = ArabicFixer.Fix(howToPlayString_AR[RTS_GameManager.instance.tournamentID-1],false, false);
 		}
 	}
 }

@@ -22,7 +22,7 @@ public class RTS_GameManager : MonoBehaviour {
 	private int selectedCityID;
 	private string selectedCityName;
 	private string unlockedCityName;
-	private string currentTounamentName;
+	private string currentTournamentName;
 	private int requiredScore;
 	private int highScore;
 	public int totalTournamentScore = 0;
@@ -61,7 +61,7 @@ public class RTS_GameManager : MonoBehaviour {
 	/// <summary>
 	/// Lists are indexed by ID-1, so rows must be ordered by 1-based ID.
 	/// </summary>
-	public void GetLatesValuesFromDatabase(){
+	public void GetLatestValuesFromDatabase(){
 		myCities.Clear();
 		myTeams.Clear();
 		myTournaments.Clear();
@@ -78,11 +78,11 @@ public class RTS_GameManager : MonoBehaviour {
 		
 		if(instance.languageID == 1){
 			unlockedCityName = myCities[unlockedCityID-1].cityName;
-			currentTounamentName = myTournaments[tournamentID-1].tournamentNameEn;
+			currentTournamentName = myTournaments[tournamentID-1].tournamentNameEn;
 		}
 		else{
 			unlockedCityName = ArabicFixer.Fix(myCities[unlockedCityID-1].cityNameAr,false,false);
-			currentTounamentName = ArabicFixer.Fix(myTournaments[tournamentID-1].tournamentNameAr,false,false);
+			currentTournamentName = ArabicFixer.Fix(myTournaments[tournamentID-1].tournamentNameAr,false,false);
 		}
 		
 	}
@@ -107,7 +107,7 @@ public class RTS_GameManager : MonoBehaviour {
 	
 	//Gets database values
 	IEnumerator GetDatabaseValues(){
-		GetLatesValuesFromDatabase();
+		GetLatestValuesFromDatabase();
 		yield return new WaitForSeconds(0.1f);
 	}
 	
@@ -125,11 +125,10 @@ public class RTS_GameManager : MonoBehaviour {
 	
 	//Gets values from the web
 	IEnumerator GetValues(string data){
-		string[] splittedData=null;
 		// Fields: 0 name, 1 team, 2 total score, 3 rank, 5 language, 6-13 city high scores, 14
 		// tournament, 15 platform, 16 link. Fewer than 17 fields or a non-numeric number field
 		// throws.
-		splittedData = data.Split(',');
+		string[] splittedData = data.Split(',');
 		
 		userName = splittedData[0];
 		teamID = int.Parse(splittedData[1]);
@@ -188,7 +187,7 @@ public class RTS_GameManager : MonoBehaviour {
 	
 	//Returns the tournament Name
 	public string GetTournamentName(){
-		return currentTounamentName;	
+		return currentTournamentName;	
 	}
 	
 	//Returns the current City Name

@@ -124,42 +124,42 @@ public class GeneratingPlayer: MonoBehaviour {
 		
 		// A pair of -1 values marks an unused slot. Both values of any filled slot are never
 		// negative, because they come from Random.Range.
-		int[,] Position = new int[NumberOfPlayers,2];
+		int[,] positions = new int[NumberOfPlayers,2];
 		
 		for(int i = 0; i < NumberOfPlayers; i++){
 			
 			for(int j=0; j<2; j++){
 				
-				Position[i,j] = -1;
+				positions[i,j] = -1;
 				
 			}
 		}
 		
 		
 		for(int k=1; k <= NumberOfPlayers; k++){
-			int val = UnityEngine.Random.Range(0, levelRows);
-			int val2 = UnityEngine.Random.Range(0, levelColumns);
+			int randomRow = UnityEngine.Random.Range(0, levelRows);
+			int randomColumn = UnityEngine.Random.Range(0, levelColumns);
 			
 			for(int i = 0; i < NumberOfPlayers; i++){
 				
-				if(Position[i,0] == -1 && Position[i,1] == -1){
-					Position[i,0] = val;
-					Position[i,1] = val2;
+				if(positions[i,0] == -1 && positions[i,1] == -1){
+					positions[i,0] = randomRow;
+					positions[i,1] = randomColumn;
 					break;
 					
 				}
-				else if(Position[i,0] == val && Position[i,1] == val2){
-					val = UnityEngine.Random.Range(0, levelRows);
-					val2 = UnityEngine.Random.Range(0, levelColumns);
+				else if(positions[i,0] == randomRow && positions[i,1] == randomColumn){
+					randomRow = UnityEngine.Random.Range(0, levelRows);
+					randomColumn = UnityEngine.Random.Range(0, levelColumns);
 					
 					// Setting i to -1 restarts the scan from slot 0 after the loop increments it,
 					// so the new candidate is checked against every player already placed. If no
 					// free cell remains, this loop never ends.
 					i = -1;
 				}
-				else if(CheckForNeighbors(Position[i,0], Position[i,1], val, val2,levelRows-1, levelColumns-1)){
-					val = UnityEngine.Random.Range(0, levelRows);
-					val2 = UnityEngine.Random.Range(0, levelColumns);
+				else if(CheckForNeighbors(positions[i,0], positions[i,1], randomRow, randomColumn,levelRows-1, levelColumns-1)){
+					randomRow = UnityEngine.Random.Range(0, levelRows);
+					randomColumn = UnityEngine.Random.Range(0, levelColumns);
 					
 					i = -1;
 					
@@ -167,11 +167,11 @@ public class GeneratingPlayer: MonoBehaviour {
 				
 			}
 			
-			playerObjects[val, val2].transform.GetChild(0).GetComponent<Image>().sprite = playersImages[0];
+			playerObjects[randomRow, randomColumn].transform.GetChild(0).GetComponent<Image>().sprite = playersImages[0];
 			// The name "Player" is how taps and EndOfMatch later tell a real player apart from an
 			// empty cell.
-			playerObjects[val, val2].transform.GetChild(0).name = "Player";			
-			playerObjects[val, val2].transform.GetChild(0).gameObject.SetActive(true);
+			playerObjects[randomRow, randomColumn].transform.GetChild(0).name = "Player";			
+			playerObjects[randomRow, randomColumn].transform.GetChild(0).gameObject.SetActive(true);
 		}
 		
 		for (int col = 0; col < levelRows*levelColumns; col++) {

@@ -116,7 +116,7 @@ public class PenaltyNavigation : MonoBehaviour {
 		{
 			timerLabel.text = penaltySeconds + ":" + penaltyMilliSeconds;
 			// For example, 3 seconds and 40 hundredths gives 340.
-			score = (100 * penaltySeconds + (penaltyMilliSeconds));
+			score = 100 * penaltySeconds + penaltyMilliSeconds;
 			StartCoroutine("StartMilliseconds");
 		}
 		// The tick started just above has already counted down, so this fires when the last
@@ -158,7 +158,7 @@ public class PenaltyNavigation : MonoBehaviour {
 		int randNumber = Random.Range(0 , maxTargets);		
 		int randChild = Random.Range(0, 10);
 		// City 1 shows a target for 1.0 s, city 5 for 0.64 s and city 9 for 0.28 s.
-		float waitTime = 1f - ((RTS_GameManager.instance.GetSelectedCityID())*0.09f) + 0.09f;
+		float waitTime = 1f - RTS_GameManager.instance.GetSelectedCityID()*0.09f + 0.09f;
 		
 		// randChild is 0-9. A roll of 8 or 9 puts the ball and gloves on the same target. A roll
 		// of 0-6 uses two random targets, which may coincide. A roll of 7 shows nothing and rolls
@@ -181,16 +181,16 @@ public class PenaltyNavigation : MonoBehaviour {
 			int randNumberForBall = Random.Range(0 , maxTargets);
 			int randNumberForGoalKeeper = Random.Range(0 , maxTargets);
 			
-			GameObject balCell = targetsArray[randNumberForBall].transform.FindChild("Ball").gameObject;
-			GameObject gloveskCell = targetsArray[randNumberForGoalKeeper].transform.FindChild("Gloves").gameObject;
+			GameObject ballCell = targetsArray[randNumberForBall].transform.FindChild("Ball").gameObject;
+			GameObject glovesCell = targetsArray[randNumberForGoalKeeper].transform.FindChild("Gloves").gameObject;
 			
-			balCell.SetActive(true);
-			gloveskCell.SetActive(true);
+			ballCell.SetActive(true);
+			glovesCell.SetActive(true);
 			
 			yield return new WaitForSeconds(waitTime);
 			
-			balCell.SetActive(false);
-			gloveskCell.SetActive(false);
+			ballCell.SetActive(false);
+			glovesCell.SetActive(false);
 		}
 
 		// Restarts itself by name, so StopCoroutine("ChangingChild") ends the whole chain.
@@ -223,11 +223,11 @@ public class PenaltyNavigation : MonoBehaviour {
 	{
 		for (int a = 0 ; a < maxTargets ; a++)
 		{
-			GameObject balCell = targetsArray[a].transform.FindChild("Ball").gameObject;
-			GameObject gloveskCell = targetsArray[a].transform.FindChild("Gloves").gameObject;
+			GameObject ballCell = targetsArray[a].transform.FindChild("Ball").gameObject;
+			GameObject glovesCell = targetsArray[a].transform.FindChild("Gloves").gameObject;
 			
-			balCell.SetActive(false);
-			gloveskCell.SetActive(false);
+			ballCell.SetActive(false);
+			glovesCell.SetActive(false);
 		}
 	}
 	
@@ -401,7 +401,7 @@ public class PenaltyNavigation : MonoBehaviour {
 		else
 		{
 			// A goal scores the remaining time in hundredths plus one, for example 4:37 gives 438.
-			score = ((100 * penaltySeconds) + penaltyMilliSeconds)+1;
+			score = 100 * penaltySeconds + penaltyMilliSeconds + 1;
 		}
 		totalScore += score;
 	}	

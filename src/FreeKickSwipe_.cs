@@ -56,10 +56,10 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			positions.Clear();
 			TimeTaken = 1;
 			StartCoroutine("UpdatePosition");
-			StartCoroutine("TimeEstableshed");
+			StartCoroutine("TimeEstablished");
 			// The curve direction is sampled once a kick; ReturnBall sets once again.
 			if (once) {
-				StartCoroutine("ChecktheCurve");
+				StartCoroutine("CheckTheCurve");
 				once = false;
 			}
 		}
@@ -72,7 +72,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		// Collider size
 		GetComponent<SphereCollider> ().radius = 0.5f;
 		rigidbody.isKinematic = false;
-		StopCoroutine ("TimeEstableshed");
+		StopCoroutine ("TimeEstablished");
 		// Trail render
 		gameObject.GetComponent<TrailRenderer> ().enabled = true;
 		if (canShoot) {
@@ -116,7 +116,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			minTest = Mathf.Clamp (minTest, -4.0f, 0.5f);
 			min.x = minTest;
 			// Finding out if the ball is curved or straight
-			float test = StriaghtLine ();
+			float test = StraightLine ();
 			if (test > 1.0f) {
 				if (curveRight) {
 					power = (max.y - startPos.y) / 2;
@@ -158,7 +158,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 
 	#region Timer
 
-	IEnumerator TimeEstableshed () {
+	IEnumerator TimeEstablished () {
 		// TimeTaken stays above 0, so this loop and the curve loops below end only when stopped.
 		while (TimeTaken >= 0) {
 			TimeTaken+=0.01f;
@@ -170,7 +170,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 
 	#region straightLine
 
-	float StriaghtLine () {
+	float StraightLine () {
 		// A perfectly vertical swipe gives an infinite slope here.
 		float lineSlope = (startPos.y - endPos.y) / (startPos.x - endPos.x);
 		float lineIntercept = startPos.y - lineSlope * startPos.x;
@@ -178,16 +178,16 @@ public class FreeKickSwipe_ : MonoBehaviour {
 		// that value.
 		float dis = 1.0f;
 		for (int i = 0; i < positions.Count; i++) {
-			float temp = CalculatDistanceBetweenLineAndAPoint (positions [i], lineSlope, lineIntercept);
+			float temp = CalculateDistanceBetweenLineAndAPoint (positions [i], lineSlope, lineIntercept);
 			if (dis < temp)
 				dis = temp;
 		}
 		return dis;
 	}
 
-	float CalculatDistanceBetweenLineAndAPoint(Vector3 po, float s, float b) {
+	float CalculateDistanceBetweenLineAndAPoint(Vector3 po, float s, float b) {
 		// Perpendicular distance from the point to the line y = s*x + b.
-		return (Mathf.Abs(s * po.x - po.y + b) / Mathf.Sqrt(Mathf.Pow(s, 2) + 1));
+		return Mathf.Abs(s * po.x - po.y + b) / Mathf.Sqrt(Mathf.Pow(s, 2) + 1);
 	}
 
 	#endregion
@@ -227,12 +227,12 @@ public class FreeKickSwipe_ : MonoBehaviour {
 	/// <summary>
 	/// Reads the side of the drag at 0.01 s and then again at 0.2 s; the later reading wins.
 	/// </summary>
-	IEnumerator ChecktheCurve () {
+	IEnumerator CheckTheCurve () {
 		yield return new WaitForSeconds (0.01f);
-		Vector3 Cu = Input.mousePosition;
-		Cu.z = transform.position.z - Camera.main.transform.position.z;
-		Cu = Camera.main.ScreenToWorldPoint (Cu);
-		float myX= Cu.x - startPos.x;
+		Vector3 cursor = Input.mousePosition;
+		cursor.z = transform.position.z - Camera.main.transform.position.z;
+		cursor = Camera.main.ScreenToWorldPoint (cursor);
+		float myX= cursor.x - startPos.x;
 		if (myX<0) {
 			curveLeft = true;
 			curveRight = false;
@@ -241,10 +241,10 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			curveRight=true;
 		}
 		yield return new WaitForSeconds (0.2f);
-		Cu = Input.mousePosition;
-		Cu.z = transform.position.z - Camera.main.transform.position.z;
-		Cu = Camera.main.ScreenToWorldPoint (Cu);
-		myX= Cu.x - startPos.x;
+		cursor = Input.mousePosition;
+		cursor.z = transform.position.z - Camera.main.transform.position.z;
+		cursor = Camera.main.ScreenToWorldPoint (cursor);
+		myX= cursor.x - startPos.x;
 		if ( myX<0 )
 		{ 
 			curveLeft = true;
@@ -279,7 +279,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			Destroy (GameObject.Find ("Football(Clone)"));
 		} else {
 			Destroy(GameObject.Find("Football(Clone)"));
-			Destroy(GameObject.Find("target(Clone)").gameObject);
+			Destroy(GameObject.Find("target(Clone)"));
 			gameObject.GetComponent<TrailRenderer>().enabled = false;
 			transform.position = new Vector3(1, -0.15f, FreeKick_Controller.instance.distance);
 			FreeKick_Controller.instance.footballClone = Instantiate(FreeKick_Controller.instance.football, new Vector3(0, -0.37f, FreeKick_Controller.instance.distance), Quaternion.identity) as GameObject;
@@ -308,7 +308,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 
 		for (int i=0; i<GoalTriggerEnter.instance.goalScoreToAdd.Count; i++)
 		{
-			if (other.gameObject.name == "" + GoalTriggerEnter.instance.goalScoreToAdd [i].name )
+			if (other.gameObject.name == GoalTriggerEnter.instance.goalScoreToAdd [i].name )
 			{
 				StopCoroutine ("ForceLeft");
 				StopCoroutine ("ForceRight");

@@ -42,7 +42,7 @@ public class FreeKick_Controller : MonoBehaviour {
 	private float offset = 1.5f;
 	private float speed = 2.0f;
 	private float delta = 6.0f;
-	private GameObject tenpTarget;
+	private GameObject tempTarget;
 	private Vector3 startPos;
 	public bool oneScore = true;
 	public GameObject Arrow;
@@ -59,7 +59,7 @@ public class FreeKick_Controller : MonoBehaviour {
 		// Instance is set in Start, so other scripts must not use it during Awake.
 		if (!instance)
 			instance = this;
-		#region patters of all matches
+		#region patterns of all matches
 		// One entry per city, read by the selected city ID minus one, so IDs must be 1 to 8.
 		Match m1 = new Match ();
 		m1.distance = -5;
@@ -111,7 +111,7 @@ public class FreeKick_Controller : MonoBehaviour {
 		if (RTS_GameManager.instance.GetSelectedCityID() >= 5) {
 			Vector3 temp = startPos;
 			temp.x += delta * Mathf.Sin (Time.time * speed);
-			tenpTarget.transform.position = temp;
+			tempTarget.transform.position = temp;
 		}
 	}
 	
@@ -152,12 +152,12 @@ public class FreeKick_Controller : MonoBehaviour {
 	public void GenerateTarget (){
 		if (RTS_GameManager.instance.GetSelectedCityID() >= 5) {
 			// Moving targets spawn at x = 0 because Update adds the swing.
-			tenpTarget = Instantiate (target, new Vector3 (0, Random.Range (0.4f, 3.3f), 7), Quaternion.identity) as GameObject;
+			tempTarget = Instantiate (target, new Vector3 (0, Random.Range (0.4f, 3.3f), 7), Quaternion.identity) as GameObject;
 		} else {
-			tenpTarget = Instantiate (target, new Vector3 (Random.Range (-5.6f, 5.6f), Random.Range (0.4f, 3.3f), 7), Quaternion.identity) as GameObject;
+			tempTarget = Instantiate (target, new Vector3 (Random.Range (-5.6f, 5.6f), Random.Range (0.4f, 3.3f), 7), Quaternion.identity) as GameObject;
 		}
 		// Centre point for the swing in Update.
-		startPos = tenpTarget.transform.position;
+		startPos = tempTarget.transform.position;
 	}
 
 	public void SetupGame (int currentCity) {
@@ -166,16 +166,6 @@ public class FreeKick_Controller : MonoBehaviour {
 		footballClone.transform.LookAt (goalPos.transform.position);
 		
 		mainCam.transform.position = new Vector3 (footballClone.transform.position.x, footballClone.transform.position.y + 3, footballClone.transform.position.z - 15);
-		// distance from the ball to goal posts 
-		float dis0 = Vector3.Distance (footballClone.transform.position, GameObject.Find ("LPost").transform.position);
-		dis0 = dis0 / 2;
-		float dis1 = Vector3.Distance (footballClone.transform.position, GameObject.Find ("RPost").transform.position);
-		dis1 = dis1 / 2;
-		
-		//mid point between posts and ball
-		Vector3 o = new Vector3 (GameObject.Find ("LPost").transform.position.x, GameObject.Find ("LPost").transform.position.y, GameObject.Find ("LPost").transform.position.z - dis0);
-		Vector3 p = new Vector3 (GameObject.Find ("RPost").transform.position.x, GameObject.Find ("RPost").transform.position.y, GameObject.Find ("RPost").transform.position.z - dis1);
-		
 		// Midpoints between the ball and each post bound the defenders' random x position.
 		float min = (footballClone.transform.position.x + GameObject.Find ("LPost").transform.position.x) / 2;
 		float max = (footballClone.transform.position.x + GameObject.Find ("RPost").transform.position.x) / 2;
@@ -192,10 +182,10 @@ public class FreeKick_Controller : MonoBehaviour {
 				if (i == RTS_GameManager.instance.GetSelectedCityID () - 1) {
 							if (matches [RTS_GameManager.instance.GetSelectedCityID () - 1].defenders % 2 != 0) {
 								for (int q = 0; q < matches [RTS_GameManager.instance.GetSelectedCityID () - 1].defenders; q++) {			
-									GameObject Enemy = Instantiate (player, new Vector3 (min + 4 + q * offset, 1.13f, (goalPos.transform.position.z + footballClone.transform.position.z) / 2), Quaternion.identity) as GameObject;
+									GameObject enemy = Instantiate (player, new Vector3 (min + 4 + q * offset, 1.13f, (goalPos.transform.position.z + footballClone.transform.position.z) / 2), Quaternion.identity) as GameObject;
 								
-									PlayerCustom (Enemy);
-									Enemy.transform.SetParent (KeepersParent.transform);
+									PlayerCustom (enemy);
+									enemy.transform.SetParent (KeepersParent.transform);
 								}	
 								// Shifts the group left so it stays centred around xpos; an even
 								// count shifts by only half as much.
@@ -204,9 +194,9 @@ public class FreeKick_Controller : MonoBehaviour {
 								KeepersParent.transform.position = keepersTrans;
 							} else {		
 								for (int z = 0; z < matches [RTS_GameManager.instance.GetSelectedCityID () - 1].defenders; z++) {		
-									GameObject Enemy = Instantiate (player, new Vector3 (min + 4 + z * offset, 1.13f, (goalPos.transform.position.z + footballClone.transform.position.z) / 2), Quaternion.identity) as GameObject;								
-									PlayerCustom (Enemy);
-									Enemy.transform.SetParent (KeepersParent.transform);
+									GameObject enemy = Instantiate (player, new Vector3 (min + 4 + z * offset, 1.13f, (goalPos.transform.position.z + footballClone.transform.position.z) / 2), Quaternion.identity) as GameObject;								
+									PlayerCustom (enemy);
+									enemy.transform.SetParent (KeepersParent.transform);
 								}
 							
 								float keepersTrans_x = (offset / 2) * matches [RTS_GameManager.instance.GetSelectedCityID () - 1].defenders / 2;

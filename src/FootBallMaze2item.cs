@@ -16,7 +16,7 @@ public class FootBallMaze2item : MonoBehaviour {
 	public void GettingSecondItem () {
 
 		if (SecondiItem.childCount != 0) {
-			(SecondiItem.GetChild(0)).gameObject.SetActive (false);
+			SecondiItem.GetChild(0).gameObject.SetActive (false);
 			SecondiItem.GetChild (0).SetParent (FootballMaze_Controller.instance.Pool.transform);
 		}
 

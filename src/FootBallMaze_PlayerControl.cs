@@ -27,10 +27,10 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 	public float DistanceForActionOf100=10f;
 
 
-	Vector2 First = new Vector3();
-	Vector2 temp = new Vector3();
+	Vector2 First = new Vector2();
+	Vector2 Current = new Vector2();
 	bool TouchBegin = true;
-	bool TouchBegin1=true;
+	bool DragArmed=true;
 
 	public List<Vector3> positions = new List<Vector3>();
 	/// <summary>
@@ -207,7 +207,7 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 	/// Records where a drag starts and arms it for one action.
 	/// </summary>
 	public void BeginDrag () {
-				TouchBegin1 = true;
+				DragArmed = true;
 				First = Input.GetTouch(0).position;
 
 
@@ -215,13 +215,13 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 	}
 
 	public void OnDrag () {
-			temp = Input.GetTouch(0).position;
+			Current = Input.GetTouch(0).position;
 			CoutDebug (TouchBegin.ToString());
-			// Fires once per touch: TouchBegin1 is cleared until the next BeginDrag.
-			if (Vector2.Distance (First, temp) > DistanceForActionOf100 && TouchBegin1) {
+			// Fires once per touch: DragArmed is cleared until the next BeginDrag.
+			if (Vector2.Distance (First, Current) > DistanceForActionOf100 && DragArmed) {
 				CoutDebug ("D");
-				DetectingDirection (First, temp);
-				TouchBegin1 = false;
+				DetectingDirection (First, Current);
+				DragArmed = false;
 			}
 
 	
@@ -341,7 +341,7 @@ public class FootBallMaze_PlayerControl : MonoBehaviour {
 			Destroy (other.gameObject);
 		
 		} else if (other.gameObject.tag == "baloon") {
-			FootballMaze_Controller.instance.BaloonCollected ();
+			FootballMaze_Controller.instance.BalloonCollected ();
 			Destroy (other.gameObject);
 		}
 

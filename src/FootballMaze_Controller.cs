@@ -67,12 +67,12 @@ public class FootballMaze_Controller : MonoBehaviour {
 
 		// City 1 gives 50, 15, 10, 10, 10, 0. Higher cities move weight from coins and bonuses to
 		// obstacles.
-		weights.Add ((50 - ((RTS_GameManager.instance.GetSelectedCityID() - 1) * 2)));
-		weights.Add ((15 - ((RTS_GameManager.instance.GetSelectedCityID() - 1) * 0.5f)));
-		weights.Add ((10));
-		weights.Add ((10 + ((RTS_GameManager.instance.GetSelectedCityID() - 1) * 2)));
-		weights.Add ((10 + ((RTS_GameManager.instance.GetSelectedCityID() - 1) * 2)));
-		weights.Add (((RTS_GameManager.instance.GetSelectedCityID() - 1) * 10));
+		weights.Add (50 - (RTS_GameManager.instance.GetSelectedCityID() - 1) * 2);
+		weights.Add (15 - (RTS_GameManager.instance.GetSelectedCityID() - 1) * 0.5f);
+		weights.Add (10);
+		weights.Add (10 + (RTS_GameManager.instance.GetSelectedCityID() - 1) * 2);
+		weights.Add (10 + (RTS_GameManager.instance.GetSelectedCityID() - 1) * 2);
+		weights.Add ((RTS_GameManager.instance.GetSelectedCityID() - 1) * 10);
 
 		StartCoroutine ("CreatingTheMap");
 	}
@@ -83,7 +83,7 @@ public class FootballMaze_Controller : MonoBehaviour {
 		if (isGameOver) {
 			return;
 		}
-		(CommonUI.instance.gamePopup.transform.FindChild ("timer")).GetComponent<Text> ().text = footballmazeSeconds.ToString () + ":" + footballmazeMilliSeconds.ToString ();
+		CommonUI.instance.gamePopup.transform.FindChild ("timer").GetComponent<Text> ().text = footballmazeSeconds.ToString () + ":" + footballmazeMilliSeconds.ToString ();
 
 		CommonUI.instance.score_txt.text = ( (int) score).ToString();
 		
@@ -115,7 +115,7 @@ public class FootballMaze_Controller : MonoBehaviour {
 		myPowerUps.Remove (go);
 		foreach (Transform child in go.transform) {
 			if (child.childCount != 0)	{
-				(child.GetChild(0)).gameObject.SetActive (false);
+				child.GetChild(0).gameObject.SetActive (false);
 				child.GetChild (0).SetParent (Pool.transform);
 			}
 		}
@@ -230,7 +230,7 @@ public class FootballMaze_Controller : MonoBehaviour {
 		score += 10 * RTS_GameManager.instance.GetSelectedCityID();
 		CommonUI.instance.score_txt.text = (( int ) score).ToString();
 	}
-	public void BaloonCollected () {
+	public void BalloonCollected () {
 		// Each balloon adds one whole second.
 		footballmazeSeconds++;
 
@@ -240,10 +240,10 @@ public class FootballMaze_Controller : MonoBehaviour {
 	/// with its fade reset.
 	/// </summary>
 	public GameObject PoolFunction (GameObject Pool, GameObject InstanceG)	{
-		if ((Pool.transform.FindChild((InstanceG).name.ToString() + "(Clone)") == null)) {
+		if (Pool.transform.FindChild(InstanceG.name + "(Clone)") == null) {
 			return (GameObject) Instantiate (InstanceG);
 		}
-		GameObject temp = (Pool.transform.FindChild((InstanceG).name.ToString() + "(Clone)")).gameObject;
+		GameObject temp = Pool.transform.FindChild(InstanceG.name + "(Clone)").gameObject;
 		temp.SetActive (true);
 		temp.transform.SetParent (null);
 		temp.transform.position = Vector3.zero;

@@ -39,8 +39,8 @@ public class Flappy_Controller : MonoBehaviour {
     //obstacles move toward character at this  velocity
     private float speedOfObstacles;
 
-    //temp character to store instantiated obstacle
-    private GameObject tempCharacter;
+    //temp obstacle to store instantiated obstacle
+    private GameObject tempObstacle;
 
     //temp coin to store instantiated coin
     private GameObject tempCoin;
@@ -114,13 +114,13 @@ public class Flappy_Controller : MonoBehaviour {
             // Team 2 and cities below 7 use index city - 1; everyone else uses index 8, so the
             // list needs at least nine entries.
             if (RTS_GameManager.instance.teamID == 2)
-                tempCharacter = Instantiate(Obstacles[RTS_GameManager.instance.GetSelectedCityID() - 1], obstaclesSpawn.transform.position, obstaclesSpawn.transform.rotation) as GameObject;
+                tempObstacle = Instantiate(Obstacles[RTS_GameManager.instance.GetSelectedCityID() - 1], obstaclesSpawn.transform.position, obstaclesSpawn.transform.rotation) as GameObject;
             else if (RTS_GameManager.instance.GetSelectedCityID() < 7)
-                tempCharacter = Instantiate(Obstacles[RTS_GameManager.instance.GetSelectedCityID() - 1], obstaclesSpawn.transform.position, obstaclesSpawn.transform.rotation) as GameObject;
+                tempObstacle = Instantiate(Obstacles[RTS_GameManager.instance.GetSelectedCityID() - 1], obstaclesSpawn.transform.position, obstaclesSpawn.transform.rotation) as GameObject;
             else
-                tempCharacter = Instantiate(Obstacles[8], obstaclesSpawn.transform.position, obstaclesSpawn.transform.rotation) as GameObject;
+                tempObstacle = Instantiate(Obstacles[8], obstaclesSpawn.transform.position, obstaclesSpawn.transform.rotation) as GameObject;
             // Parenting under the spawn lets GameFinished find and stop every obstacle.
-            tempCharacter.transform.SetParent(obstaclesSpawn.transform);
+            tempObstacle.transform.SetParent(obstaclesSpawn.transform);
 
 				//randomize the spawn points
 				// position 1 at top or position 2 at bottom
@@ -129,18 +129,18 @@ public class Flappy_Controller : MonoBehaviour {
                 // Position 1 is tilted within ±6 degrees and placed at local y between -4 and
                 // -3.2.
                 float randomRotation = UnityEngine.Random.Range(-6f, 6f);
-                tempCharacter.transform.rotation = Quaternion.Euler(0f, 0f, randomRotation);
+                tempObstacle.transform.rotation = Quaternion.Euler(0f, 0f, randomRotation);
                 float rand = UnityEngine.Random.Range(-3.2f, -4f);
-                tempCharacter.transform.localPosition = new Vector3(0, rand, 0);
+                tempObstacle.transform.localPosition = new Vector3(0, rand, 0);
             }
             else if (position == 2)
             {
                 // Position 2 is flipped 180 degrees about X and placed at local y between 2.4 and
                 // 3.2.
                 float randomRotation = UnityEngine.Random.Range(-6f, 6f);
-                tempCharacter.transform.rotation = Quaternion.Euler(180, 0, randomRotation);
+                tempObstacle.transform.rotation = Quaternion.Euler(180, 0, randomRotation);
                 float rand = UnityEngine.Random.Range(2.4f, 3.2f);
-                tempCharacter.transform.localPosition = new Vector3(0, rand, 0);
+                tempObstacle.transform.localPosition = new Vector3(0, rand, 0);
             }
             //Randomized the position between 1 and 2
             position = UnityEngine.Random.Range(1, 3);
@@ -148,7 +148,7 @@ public class Flappy_Controller : MonoBehaviour {
             //move obstacles
             float vel = (5 - RTS_GameManager.instance.GetSelectedCityID() * 0.1f) * -1;
             // For city 3 this is -(5 - 0.3) = -4.7 units per second, moving leftward.
-            tempCharacter.rigidbody2D.velocity = new Vector2(vel, 0);
+            tempObstacle.rigidbody2D.velocity = new Vector2(vel, 0);
 
             //call function after this time
             yield return new WaitForSeconds(1.5f);

@@ -29,9 +29,9 @@ public class OtherElements : MonoBehaviour
         {
             // Damage is ten times the other body's speed. A piece moving at 1.5 units per second
             // takes 15 health and earns a point.
-            float Projectile_Mass = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
-            Health -= Projectile_Mass;
-            if (Projectile_Mass >= 10)
+            float damage = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
+            Health -= damage;
+            if (damage >= 10)
             {
                 AngryFan_Controller.instance.UpdateScore(1);
             }

@@ -26,8 +26,8 @@ public class PlankCollision : MonoBehaviour
                 gameObject.transform.GetChild(0).gameObject.SetActive(true);
             }
             ProjectileFollow.instance.LeftRightMovement = true;
-            float Projectile_Mass = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
-            health -= Projectile_Mass;
+            float damage = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
+            health -= damage;
             if (health <= 0)
             {
                 Destroy(gameObject);
@@ -37,7 +37,7 @@ public class PlankCollision : MonoBehaviour
         }
         else if(col.gameObject.tag!="Gound2" && col.gameObject.tag !="Gound")
         {
-            float Projectile_Mass = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
+            float damage = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
             if (gameObject.GetComponent<SpriteRenderer>().sprite != null && transform.childCount != 0)
             {
                 gameObject.GetComponent<SpriteRenderer>().sprite = null;
@@ -45,14 +45,14 @@ public class PlankCollision : MonoBehaviour
             }
             // Only impacts under 10 (speed below 1) on a plank already at 30 health or less score
             // 2.
-            if (Projectile_Mass >= 10)
+            if (damage >= 10)
             {
             }
             else if (health <= 30)
             {
                 AngryFan_Controller.instance.UpdateScore(2);
             }
-            health -= Projectile_Mass;
+            health -= damage;
             if (health <= 0)
             {
                 Destroy(gameObject);

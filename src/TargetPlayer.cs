@@ -29,18 +29,18 @@ public class TargetPlayer : MonoBehaviour
             PlayerElements();
             ProjectileFollow.instance.LeftRightMovement = true;
             AngryFan_Controller.instance.UpdateScore(500);
-            GameObject prticleTarget = Instantiate(ItemsScript.instance.scoreParticle, gameObject.transform.position + new Vector3(0, 1.3f, 0), Quaternion.identity) as GameObject;
-            prticleTarget.GetComponentInChildren<Text>().text = "+500";
-            prticleTarget.GetComponent<Canvas>().worldCamera = Camera.main;
-            Destroy(prticleTarget, 1f);
+            GameObject particleTarget = Instantiate(ItemsScript.instance.scoreParticle, gameObject.transform.position + new Vector3(0, 1.3f, 0), Quaternion.identity) as GameObject;
+            particleTarget.GetComponentInChildren<Text>().text = "+500";
+            particleTarget.GetComponent<Canvas>().worldCamera = Camera.main;
+            Destroy(particleTarget, 1f);
         }
         else if (col.gameObject.tag == "Damager" || col.gameObject.tag == "Cone" || col.gameObject.tag == "Net" || col.gameObject.tag == "Plank")
         {
             // Damage is ten times the hitting body's speed. At 10 or more (speed 1 or above) the
             // hit also scores 2 and plays the sound.
-            float Projectile_Mass = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
-            Health -= Projectile_Mass;
-            if (Projectile_Mass >= 10)
+            float damage = col.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude * 10f;
+            Health -= damage;
+            if (damage >= 10)
             {
                 AngryFan_Controller.instance.UpdateScore(2);
                 CameraFlash.instance.PlayOneShotAudio(ItemsScript.instance.ballHittingPlayer);
@@ -57,10 +57,10 @@ public class TargetPlayer : MonoBehaviour
                 AngryFan_Controller.instance.UpdateScore(800);
                 // The popup's canvas renders through the main camera, 1.3 units above the target,
                 // and is removed after one second.
-                GameObject prticleTarget = Instantiate(ItemsScript.instance.scoreParticle, gameObject.transform.position + new Vector3(0,1.3f,0), Quaternion.identity) as GameObject;
-                prticleTarget.GetComponentInChildren<Text>().text = "+800";
-                prticleTarget.GetComponent<Canvas>().worldCamera = Camera.main;
-                Destroy(prticleTarget,1f);
+                GameObject particleTarget = Instantiate(ItemsScript.instance.scoreParticle, gameObject.transform.position + new Vector3(0,1.3f,0), Quaternion.identity) as GameObject;
+                particleTarget.GetComponentInChildren<Text>().text = "+800";
+                particleTarget.GetComponent<Canvas>().worldCamera = Camera.main;
+                Destroy(particleTarget,1f);
             }
         }
     }

@@ -38,13 +38,13 @@ public class BallScript : MonoBehaviour {
 	
 	private bool BallKickOnce = true;
 
-	private static float lastdirection;
-	private static int Nuofsamedirection = 0;
+	private static float lastDirection;
+	private static int sameDirectionCount = 0;
 
 	private AudioSource MyAudio;
 
 	void Start () {
-		MyAudio= (AudioSource)TinyGoalieManager.Instance.GetComponent<AudioSource> ();
+		MyAudio= TinyGoalieManager.Instance.GetComponent<AudioSource> ();
 		transform.parent = TinyGoalieManager.Instance.GamePanel.transform;
 		gameObject.name="Ball(Clone)";
 		myPlayer = Instantiate(TinyGoalieManager.Instance.Player, transform.localPosition, Quaternion.identity) as GameObject;
@@ -170,24 +170,24 @@ public class BallScript : MonoBehaviour {
 			}
 		}
 		
-		// Nuofsamedirection is static and shared across balls. More than 2 shots in a row to one
+		// sameDirectionCount is static and shared across balls. More than 2 shots in a row to one
 		// side forces the next shot to the other side.
-		if(lastdirection < 0 && angle < 0){
-			Nuofsamedirection--;
-		}else if(lastdirection >= 0 && angle > 0){
-			Nuofsamedirection++;
+		if(lastDirection < 0 && angle < 0){
+			sameDirectionCount--;
+		}else if(lastDirection >= 0 && angle > 0){
+			sameDirectionCount++;
 		}else{
-			Nuofsamedirection = 0;
+			sameDirectionCount = 0;
 		}
 		
-		if(Nuofsamedirection > 2){
+		if(sameDirectionCount > 2){
 			angle = Random.Range(-(56f - TinyGoalieManager.Instance.Difficulty),-15);
-			Nuofsamedirection = 0;
-		}else if(Nuofsamedirection < -2){
+			sameDirectionCount = 0;
+		}else if(sameDirectionCount < -2){
 			angle = Random.Range(15,56f - TinyGoalieManager.Instance.Difficulty);
-			Nuofsamedirection = 0;
+			sameDirectionCount = 0;
 		}
-		lastdirection = angle;
+		lastDirection = angle;
 		
 		// The sideways impulse is proportional to the angle. For example, force 1 and angle 45
 		// give vy 0.5.

@@ -87,7 +87,7 @@ public class CollisonDetector : MonoBehaviour {
 			scoreToAdd = (20 * RTS_GameManager.instance.GetSelectedCityID()) / 3;
 			totalScore -= scoreToAdd;
 			GameObject tempParticle = Instantiate(plusFiveParticle, c.gameObject.transform.position + new Vector3(-1, 1, 0), Quaternion.identity) as GameObject;
-			GameObject temp = Instantiate(GroundHit.instance.explosion, c.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(GroundHit.instance.explosion, c.transform.position, Quaternion.identity);
 			tempParticle.GetComponentInChildren<Text>().text = "-" + scoreToAdd;
 			tempParticle.GetComponent<Canvas>().worldCamera = Camera.main;
 			Destroy(tempParticle, 1.0f);

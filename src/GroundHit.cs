@@ -41,7 +41,7 @@ public class GroundHit : MonoBehaviour {
 		{
 			CollisonDetector.instance.PlayOneShotAudio(CollisonDetector.instance.powerDown);
 			CollisonDetector.instance.counter = 0;
-			GameObject tmep = Instantiate(leavesGround, gameObject.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(leavesGround, gameObject.transform.position, Quaternion.identity);
 			StartCoroutine("DestroyingObject");
 			// A missed ball costs the same as a bomb: (20 * city ID) / 3, rounded down.
 			CollisonDetector.instance.scoreToAdd = (20 * RTS_GameManager.instance.GetSelectedCityID()) / 3;
@@ -59,7 +59,7 @@ public class GroundHit : MonoBehaviour {
 		}
 		if(gameObject.tag == "bomb" && c.gameObject.name == "Ground")
 		{
-			GameObject temp = Instantiate(groundExlposion, gameObject.transform.position, Quaternion.identity) as GameObject;
+			Instantiate(groundExlposion, gameObject.transform.position, Quaternion.identity);
 		}
 		// Touching the player halts the scripted fall so the catcher's impulse takes over.
 		if(c.gameObject.name == "player")

@@ -298,9 +298,6 @@ public class PlayerControl : MonoBehaviour
 	{	
 		My.text = "Update = " + Input.acceleration.x;
 	
-		float applyToPosition = 0;
-		applyToPosition = Addable;
-				
 		if (UpButton) 
 		{
 			// A held button adds 0.1 per physics step. When no button is held, the speed decays by
@@ -328,7 +325,7 @@ public class PlayerControl : MonoBehaviour
 		// Difficulty/8).
 		Addable = Mathf.Clamp(Addable, -1 ,1);
 	
-		applyToPosition = -Addable*Time.deltaTime*6*(1 + TinyGoalieManager.Instance.Difficulty/8f);
+		float applyToPosition = -Addable*Time.deltaTime*6*(1 + TinyGoalieManager.Instance.Difficulty/8f);
 	
 		// The move is along local x, but the bounds below check local y, so the object is assumed
 		// to be rotated.

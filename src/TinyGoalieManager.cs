@@ -65,7 +65,7 @@ public class TinyGoalieManager : MonoBehaviour {
 	{
 		// This runs in Awake so the sprites are handed to the other components before their Start
 		// reads them.
-		IdentifingDifficulty();
+		IdentifyingDifficulty();
 	}
 
 	// Use this for initialization
@@ -104,7 +104,7 @@ public class TinyGoalieManager : MonoBehaviour {
 		StartCoroutine("StartMilliseconds");
 	}
 	
-	void IdentifingDifficulty()
+	void IdentifyingDifficulty()
 	{
 		// NEW ONE  To DiplayCorresponding sprites
 		if (RTS_GameManager.instance.teamID == 1)
@@ -140,61 +140,56 @@ public class TinyGoalieManager : MonoBehaviour {
 	}
 	
 	
-	void DisplayingSprites(bool t)
+	void DisplayingSprites(bool isTeam2)
 	{
 		// Difficulty 1 maps to sprite index 0. On one team, indices 6 and 7 become 7 and 9; on the
 		// other, 7 becomes 8. All sprite lists must be long enough for those indices.
-		int to = Difficulty-1;
+		int spriteIndex = Difficulty-1;
 		
 		
-		if (t)
+		if (isTeam2)
 		{
-			if (to == 7)
+			if (spriteIndex == 7)
 			{
-				to = 9;
+				spriteIndex = 9;
 			}
-			if (to == 6)
+			if (spriteIndex == 6)
 			{
-				to = 7;
+				spriteIndex = 7;
 			}
 			
 			
-			Ball.GetComponent<BallScript>().WithShadow = BallMovingList[to];
-			Ball.GetComponent<BallScript>().NoShadow = BallList[to];
+			Ball.GetComponent<BallScript>().WithShadow = BallMovingList[spriteIndex];
+			Ball.GetComponent<BallScript>().NoShadow = BallList[spriteIndex];
 			
-			Player.GetComponent<ShoterScript>().Sideway = SidePlayerList[to];
-			Player.GetComponent<ShoterScript>().FrontWay = PlayerUpList[to];
+			Player.GetComponent<ShoterScript>().Sideway = SidePlayerList[spriteIndex];
+			Player.GetComponent<ShoterScript>().FrontWay = PlayerUpList[spriteIndex];
 			
 			
-			Goalie.GetComponent<PlayerControl>().DisplayS = GoalieList[to];
+			Goalie.GetComponent<PlayerControl>().DisplayS = GoalieList[spriteIndex];
 			
-			PowerUp.GetComponent<PowerUpScript>().DisplayS = PowerUpList[to];
+			PowerUp.GetComponent<PowerUpScript>().DisplayS = PowerUpList[spriteIndex];
 		}
 		
 		else
 		{
 			
 			
-			if (to == 6)
+			if (spriteIndex == 7)
 			{
-				to = 6;
+				spriteIndex = 8;
 			}
 			
-			if (to == 7)
-			{
-				to = 8;
-			}
+			Ball.GetComponent<BallScript>().WithShadow = BallMovingList[spriteIndex];
+			Ball.GetComponent<BallScript>().NoShadow = BallList[spriteIndex];
 			
-			Ball.GetComponent<BallScript>().WithShadow = BallMovingList[to];
-			Ball.GetComponent<BallScript>().NoShadow = BallList[to];
-			
-			Player.GetComponent<ShoterScript>().Sideway = SidePlayerList[to];
-			Player.GetComponent<ShoterScript>().FrontWay = PlayerUpList[to];
+			Player.GetComponent<ShoterScript>().Sideway = SidePlayerList[spriteIndex];
+			Player.GetComponent<ShoterScript>().FrontWay = PlayerUpList[spriteIndex];
 			
 			
-			Goalie.GetComponent<PlayerControl>().DisplayS = GoalieList[to];
+			Goalie.GetComponent<PlayerControl>().DisplayS = GoalieList[spriteIndex];
 			
-			PowerUp.GetComponent<PowerUpScript>().DisplayS = PowerUpList[to];
+			PowerUp.GetComponent<PowerUpScript>().DisplayS = PowerUpList[spriteIndex];
 		}
 		
 	}
@@ -300,15 +295,13 @@ public class TinyGoalieManager : MonoBehaviour {
 			//Uses a Ball from the pool
 			else
 			{
-				int times=0;
-				
 				Transform BTT = PoolList[0].transform;
 				PoolList.RemoveAt(0);
 				
 				
 				if (BTT != null)
 				{	
-					BTT.transform.localPosition = Position;
+					BTT.localPosition = Position;
 					BTT.GetComponent<BallScript>().Reset ();
 				}
 				
@@ -317,26 +310,26 @@ public class TinyGoalieManager : MonoBehaviour {
 			
 			//Give the ball a time for score
 			
-			float negativewiat = (float)streak/(float)(16 - RTS_GameManager.instance.GetSelectedCityID());
+			float negativeWait = (float)streak/(16 - RTS_GameManager.instance.GetSelectedCityID());
 			if (streak >= 16 - RTS_GameManager.instance.GetSelectedCityID())
 			{
-				negativewiat = 1;
+				negativeWait = 1;
 			}
 			
-			float WaitTimetop = Difficulty/16f + (1f-negativewiat)*Difficulty/16f; 
+			float WaitTimetop = Difficulty/16f + (1f-negativeWait)*Difficulty/16f; 
 			float WaitTimebot = Difficulty/16f;
 			
 			
-			float negativewiatbot = (float)streak/(float)(16 - RTS_GameManager.instance.GetSelectedCityID());
+			float negativeWaitBot = (float)streak/(16 - RTS_GameManager.instance.GetSelectedCityID());
 			if (streak >= 32 - RTS_GameManager.instance.GetSelectedCityID())
 			{
-				negativewiatbot = 2;
+				negativeWaitBot = 2;
 			}
-			negativewiatbot--;
+			negativeWaitBot--;
 			
-			if(negativewiatbot > 0)
+			if(negativeWaitBot > 0)
 			{
-				WaitTimebot = Difficulty/32f + (1f-negativewiatbot)*Difficulty/32f;
+				WaitTimebot = Difficulty/32f + (1f-negativeWaitBot)*Difficulty/32f;
 			}
 			
 
@@ -344,10 +337,10 @@ public class TinyGoalieManager : MonoBehaviour {
 			
 			if (BT != null)
 			{
-				BT.GetComponent<BallScript>().timeScoreAdding = WaitTimetop + (9f-Difficulty)/8f - negativewiat*((Difficulty/10f)-(Difficulty/16f));
+				BT.GetComponent<BallScript>().timeScoreAdding = WaitTimetop + (9f-Difficulty)/8f - negativeWait*((Difficulty/10f)-(Difficulty/16f));
 			}
 			
-			float thetime = WaitTimetop + (9f-Difficulty)/8f - negativewiat*((Difficulty/10f)-(Difficulty/16f));
+			float thetime = WaitTimetop + (9f-Difficulty)/8f - negativeWait*((Difficulty/10f)-(Difficulty/16f));
 			
 			// Gaps under 0.5 s are stretched to 0.75 s every other time, so short gaps never come
 			// twice in a row.
@@ -385,19 +378,19 @@ public class TinyGoalieManager : MonoBehaviour {
 			timertest++;
 		}		
 		
-		int ty = 0;
+		int ballsLeft = 0;
 		
 		if (GamePanel.transform.FindChild("Ball(Clone)"))
 		{
-			ty++;
+			ballsLeft++;
 		}
 		
-		if (ty != 0)
+		if (ballsLeft != 0)
 		{	
 			yield return new WaitForSeconds(1);
 		}
 		
-		tetst.text = "Finished. Number of Ball(Clone) = "+ty;
+		tetst.text = "Finished. Number of Ball(Clone) = "+ballsLeft;
 		
 		CommonUI.instance.OpenEndPopup(Score);
 		

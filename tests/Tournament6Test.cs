@@ -59,7 +59,7 @@ public class Tournament6Test
 
 			m.cities_RM = new LevelItem[0];
 			m.Difficulty = 0;
-			game.Run("send TinyGoalie IdentifingDifficulty");
+			game.Run("send TinyGoalie IdentifyingDifficulty");
 			Assert.Equal(7, m.Difficulty);
 		}
 	}

@@ -215,9 +215,3 @@ namespace UnityEngine
 		public float alpha = 1;
 	}
 }
-
-namespace UnityEngine.SceneManagement
-{
-	// Kept for src/SkyImage.cs's using: a namespace exists only through a type.
-	public struct Scene { }
-}

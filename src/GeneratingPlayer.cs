@@ -28,7 +28,7 @@ public class GeneratingPlayer: MonoBehaviour {
 	public int NumberOfPlayers;
 	public int levelRows;
 	public int levelColumns;
-	public int NumberOfPlayers2;
+	public int NumberOfPlayersLeft;
 	
 	public GameObject[,] playerObjects;
 
@@ -119,8 +119,8 @@ public class GeneratingPlayer: MonoBehaviour {
 		// Hidden players number one less than the column count. For example, 5 columns give 4
 		// players to find.
 		NumberOfPlayers = levelColumns - 1;
-		NumberOfPlayers2 = NumberOfPlayers;
-		NumberOfPlayersText.text = NumberOfPlayers2.ToString();
+		NumberOfPlayersLeft = NumberOfPlayers;
+		NumberOfPlayersText.text = NumberOfPlayersLeft.ToString();
 		
 		// A pair of -1 values marks an unused slot. Both values of any filled slot are never
 		// negative, because they come from Random.Range.
@@ -330,8 +330,8 @@ public class GeneratingPlayer: MonoBehaviour {
 		
 		// Disabling the button stops a second tap on the same cell from counting twice.
 		gamePlayer.GetComponent<Button>().enabled = false;
-		NumberOfPlayers2--;
-		NumberOfPlayersText.text = NumberOfPlayers2.ToString();
+		NumberOfPlayersLeft--;
+		NumberOfPlayersText.text = NumberOfPlayersLeft.ToString();
 		
 		if(gamePlayer.transform.GetChild(0).gameObject.name == "Player"){
 			// item collects only the correct taps. Every tap, right or wrong, advances

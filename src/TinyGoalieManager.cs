@@ -281,31 +281,31 @@ public class TinyGoalieManager : MonoBehaviour {
 		while (Game)
 		{
 			
-			GameObject BT;
+			GameObject ball;
 			
 			//Creates New Ball if there is no Pool
 			if (PoolList.Count == 0)
 			{				
-				BT = Instantiate(Ball) as GameObject;
+				ball = Instantiate(Ball) as GameObject;
 				
-				BT.transform.SetParent(GamePanel.transform);
-				BT.transform.localPosition = Position;
+				ball.transform.SetParent(GamePanel.transform);
+				ball.transform.localPosition = Position;
 			}
 			
 			//Uses a Ball from the pool
 			else
 			{
-				Transform BTT = PoolList[0].transform;
+				Transform pooledBall = PoolList[0].transform;
 				PoolList.RemoveAt(0);
 				
 				
-				if (BTT != null)
+				if (pooledBall != null)
 				{	
-					BTT.localPosition = Position;
-					BTT.GetComponent<BallScript>().Reset ();
+					pooledBall.localPosition = Position;
+					pooledBall.GetComponent<BallScript>().Reset ();
 				}
 				
-				BT = BTT.gameObject;				
+				ball = pooledBall.gameObject;				
 			}
 			
 			//Give the ball a time for score
@@ -335,9 +335,9 @@ public class TinyGoalieManager : MonoBehaviour {
 
 			WaitTimetop = Random.Range (WaitTimebot,WaitTimetop);
 			
-			if (BT != null)
+			if (ball != null)
 			{
-				BT.GetComponent<BallScript>().timeScoreAdding = WaitTimetop + (9f-Difficulty)/8f - negativeWait*((Difficulty/10f)-(Difficulty/16f));
+				ball.GetComponent<BallScript>().timeScoreAdding = WaitTimetop + (9f-Difficulty)/8f - negativeWait*((Difficulty/10f)-(Difficulty/16f));
 			}
 			
 			float thetime = WaitTimetop + (9f-Difficulty)/8f - negativeWait*((Difficulty/10f)-(Difficulty/16f));
@@ -421,20 +421,20 @@ public class TinyGoalieManager : MonoBehaviour {
 		{
 			MultiplierBarRatio = 0;
 			
-			Vector3 po = new Vector3(Goalie.transform.localPosition.x,Random.Range(-2.5f,2.5f),0.1f);
+			Vector3 powerUpPosition = new Vector3(Goalie.transform.localPosition.x,Random.Range(-2.5f,2.5f),0.1f);
 			if (PowerUpPool.transform.childCount == 0)
 			{			
 				
-				GameObject SC = Instantiate(PowerUp) as GameObject;
+				GameObject newPowerUp = Instantiate(PowerUp) as GameObject;
 				
-				SC.transform.parent = Instance.GamePanel.transform;
+				newPowerUp.transform.parent = Instance.GamePanel.transform;
 				
-				SC.transform.localPosition = po;
+				newPowerUp.transform.localPosition = powerUpPosition;
 				
-				SC.GetComponent<PowerUpScript>().pool = PowerUpPool;
-				SC.GetComponent<PowerUpScript>().GamePanel = GamePanel;
+				newPowerUp.GetComponent<PowerUpScript>().pool = PowerUpPool;
+				newPowerUp.GetComponent<PowerUpScript>().GamePanel = GamePanel;
 				
-				SC.GetComponent<PowerUpScript>().reset ();
+				newPowerUp.GetComponent<PowerUpScript>().reset ();
 				
 				
 				
@@ -442,19 +442,19 @@ public class TinyGoalieManager : MonoBehaviour {
 			
 			else
 			{
-				Transform p =  PowerUpPool.transform.FindChild("PowerUp(Clone)");
+				Transform pooledPowerUp =  PowerUpPool.transform.FindChild("PowerUp(Clone)");
 				
 				
 				
-				p.gameObject.SetActive(true);
+				pooledPowerUp.gameObject.SetActive(true);
 				
-				p.transform.parent = Instance.GamePanel.transform;
+				pooledPowerUp.parent = Instance.GamePanel.transform;
 				
-				p.transform.localPosition = po;
+				pooledPowerUp.localPosition = powerUpPosition;
 				
 				
 				
-				p.GetComponent<PowerUpScript>().reset ();
+				pooledPowerUp.GetComponent<PowerUpScript>().reset ();
 			}
 		}
 		

@@ -279,7 +279,7 @@ public class FreeKickSwipe_ : MonoBehaviour {
 			Destroy (GameObject.Find ("Football(Clone)"));
 		} else {
 			Destroy(GameObject.Find("Football(Clone)"));
-			Destroy(GameObject.Find("target(Clone)"));
+			Destroy(GameObject.Find("target(Clone)").gameObject);
 			gameObject.GetComponent<TrailRenderer>().enabled = false;
 			transform.position = new Vector3(1, -0.15f, FreeKick_Controller.instance.distance);
 			FreeKick_Controller.instance.footballClone = Instantiate(FreeKick_Controller.instance.football, new Vector3(0, -0.37f, FreeKick_Controller.instance.distance), Quaternion.identity) as GameObject;

@@ -82,7 +82,7 @@ public class CommonUI : MonoBehaviour
         }
 
         score_txt.text = "0";
-        cityName.text = RTS_GameManager.instance.GetSelectedCityName();
+        cityName.text = RTS_GameManager.instance.GetSelectedCityName().ToString();
 
         if (RTS_GameManager.instance.languageID == 1)
         {
